@@ -1,0 +1,20 @@
+using System;
+using System.Net.Sockets;
+using System.IO.Ports;
+
+namespace TcpCSFramework
+{
+    #region  自定义Tcp通讯事件/类
+    /// <summary>
+    /// Tcp通讯事件类
+    /// </summary>
+    public class NetEventArgs : EventArgs
+    {
+
+    }
+    /// <summary>
+    /// Tcp通讯事件代理
+    /// </summary>
+    public delegate void NetEvent(object sender, NetEventArgs e);
+    #endregion
+}

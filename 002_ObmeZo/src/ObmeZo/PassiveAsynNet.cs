@@ -1,0 +1,600 @@
+using System;
+using System.Collections;
+using TcpCSFramework;
+
+namespace ObmeZo
+{
+
+    /// <summary>
+    /// TCP driver with the same command set and reply parsing as PassiveCom. Bytes arrive through
+    /// the framework's datagram event as a hex string and are parsed right away on that event's
+    /// thread, with no worker.
+    /// </summary>
+    public class PassiveAsynNet : tcpclient
+    {
+        #region field
+				public delegate void RfidConnectedHandler(object sender
+								, System.EventArgs e);
+
+				public delegate void RfidDisConnectedHandler(object sender
+								, System.EventArgs e);
+
+        public delegate void RfidReceivedEventHandler(String attribute, int  address, int cid, int rtn, int len, String data);
+
+        private RfidConnectedHandler rfidConnected = null;
+
+				private RfidDisConnectedHandler rfidDisConnected = null;
+
+        private RfidReceivedEventHandler rfidReceived = null;
+
+        private Passive psv = new Passive();
+
+        private String strAttribute = "";
+
+        private System.Collections.ArrayList altCard = new System.Collections.ArrayList();
+
+        private System.Collections.ArrayList altCardBuffer = new System.Collections.ArrayList();
+
+        private Boolean blnManageflag = false;
+
+        private int sendAddress = 0;
+
+        private int sendMark = 0;
+
+        private int sendLength = 0;
+
+        private int sendCount = 0;
+        #endregion
+
+        #region event
+
+        public event RfidConnectedHandler RfidConnected
+        {
+            add
+            {
+                rfidConnected += value;
+            }
+            remove
+            {
+                rfidConnected -= value;
+            }
+        }
+
+        /// <summary>
+        /// The remote address is stored as the attribute passed with every later RfidReceived
+        /// event. Raising rfidConnected with no subscriber throws.
+        /// </summary>
+        public void  ConnectedServer(object sender 
+														, TcpCSFramework.NetEventArgs e)
+        {
+        		strAttribute = IPEndPoint.Address.ToString();
+            rfidConnected(sender, e);
+        }
+
+				public event RfidDisConnectedHandler RfidDisConnected
+				{
+						add
+						{
+								rfidDisConnected += value;
+						}
+						remove
+						{
+								rfidDisConnected -= value;
+						}
+				}
+
+				public void DisConnectedServer(object sender
+				, TcpCSFramework.NetEventArgs e)
+				{
+						rfidDisConnected(sender, e);
+				}
+
+        public event RfidReceivedEventHandler RfidReceived
+        {
+            add
+            {
+                rfidReceived += value;
+            }
+            remove
+            {
+                rfidReceived -= value;
+            }
+        }
+        #endregion
+
+        #region function
+        public PassiveAsynNet()
+        {
+            // All three framework events are wired at construction, so handlers can be attached
+            // before a connection is made.
+            receivedDatagram += new TcpCSFramework.NetEvent(Received);
+						connectedServer += new TcpCSFramework.NetEvent(ConnectedServer);
+						disconnectedServer += new TcpCSFramework.NetEvent(DisConnectedServer);
+		}
+
+				///@param buffer:数据区；
+				///@param length:数据长度
+				private void SendData(byte[] buffer, int address, int mark, int length)
+        {
+            // The pending command is recorded before Send so that a reply arriving at once is
+            // parsed against it. Unlike the serial class, no input is discarded first.
+            sendAddress = address;
+            sendMark = mark;
+            sendCount = 0;
+            sendLength = length;
+            Send(buffer);
+        }
+
+        private void SendTimeOut()
+        {
+            // Counts only while a command is pending. A timeout is reported after more than 20
+            // calls.
+            if (sendMark != 0) sendCount++;
+
+            if (sendCount > 20)
+            {
+                // A timeout is reported as rtn 0 with an empty payload, under the address and
+                // command that were pending.
+                rfidReceived(this.strAttribute, sendAddress, sendMark, 0, 0, "");
+                SendInit();
+            }
+        }
+
+        private void SendInit()
+        {
+            sendCount = 0;
+            sendMark = 0;
+            // Both buffers are replaced, so any unparsed bytes are dropped after each handled
+            // reply or timeout.
+            sendAddress = 0XFFFF;
+            altCard = new ArrayList();
+            altCardBuffer = new ArrayList();
+        }
+        #endregion
+
+        #region Received
+        void Received(object sender, TcpCSFramework.NetEventArgs e)
+        {
+            // Each datagram is text holding hex digits. It is turned back into bytes before
+            // joining the pending list.
+            byte[] buffer = psv.HexStringToByteArray(e.client.datagram);
+            altCard.AddRange(buffer);
+            InputReceived();
+        }
+
+
+        private void InputReceived()
+        {
+        try
+        {
+            // Count is never negative, so this test only depends on no parse already running.
+            // Bytes arriving during a parse stay in altCard until the next datagram.
+            if (this.altCard.Count >= 0 && this.blnManageflag == false)
+            {
+                //将检索值整理成有效值
+                for (int i = 0; i < this.altCard.Count; i++)
+                {
+                    if (this.altCard[i] != null)
+                    {
+                        this.altCardBuffer.Add((byte)this.altCard[i]);
+                    }
+                }
+                this.altCard = new ArrayList();//清除原有的数据
+                this.InputManage();
+            }
+            }
+
+            catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// Same frame rules as the serial parser: header 204, address in bytes 1-2 with the low
+        /// byte first, command in bytes 3-4, result in byte 5, then the payload and a checksum, 7
+        /// bytes plus the payload.
+        /// </summary>
+        private void InputManage()
+        {
+            int length = 0;
+            int address = 0;
+            int cid = 0;
+            int rtn = 0;
+            String data = "";
+            blnManageflag = true;
+
+            while (altCardBuffer.Count >= 6)
+            {
+                if (sendMark > 0)
+                {
+                    if (sendMark == 0X2080)
+                    {
+                        // The information reply is a fixed 112-byte block starting with 10, with
+                        // 0x2020 at bytes 1-2. It is forwarded as hex without a checksum test.
+                        if ((byte)altCardBuffer[0] != 10)
+                        {
+                            altCardBuffer.RemoveAt(0);
+                        }
+                        else
+                        {
+                            if ((byte)altCardBuffer.Count < 112)
+                            {
+                                break;
+                            }
+                            address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                            if (address != 0X2020)
+                            {
+                                altCardBuffer.RemoveRange(0, 1);
+                            }
+                            else
+                            {
+                                cid = 0X2080;
+                                length = 0X70;
+                                rtn = 1;
+                                byte[] buf = new byte[length];
+                                for (int i = 0; i < buf.Length; i++)
+                                {
+                                    buf[i] = (byte)altCardBuffer[i];
+                                }
+                                rfidReceived(strAttribute, address, cid, rtn, length, psv.ByteArrayToHexString(buf));
+                            }
+                        }
+                    }
+                    else
+                    {
+                        // Parsing waits for the full reply: 27 bytes for parameters, 19 for
+                        // identify, 51 for the converter query.
+                        if (altCardBuffer.Count < 7)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X3082 && (byte)altCardBuffer.Count < 27)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X0701 && (byte)altCardBuffer.Count < 19)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X0801 && (byte)altCardBuffer.Count < 19)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X2210 && (byte)altCardBuffer.Count < 51)
+                        {
+                            break;
+                        }
+
+                        switch (sendMark)
+                        {
+                            case 0X3082://查询参数
+                                // The parameter reply starts with 1. The 21 payload bytes start at
+                                // offset 5, so the frame is 27 bytes with the checksum.
+                                if ((byte)altCardBuffer[0] != 1)
+                                {
+                                    //参数查询数据头
+                                    altCardBuffer.RemoveAt(0);
+                                    break;
+                                }
+                                length = 27;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                rtn = 1;
+                                length = 21;
+                                data = psv.GetData(altCardBuffer, 5, 21);
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+
+                            case 0X2110://设置转换器
+                            case 0X2210://查询转换器
+                                if ((byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                    break;
+                                }
+                                // A length byte above 80 counts as a false header, and five bytes
+                                // are dropped. Otherwise the frame is 7 plus the length, for
+                                // example 7 + 44 = 51.
+                                if ((byte)altCardBuffer[5] > 80)
+                                {
+                                    altCardBuffer.RemoveRange(0, 5);
+                                    break;
+                                }
+                                length = 7 + (byte)altCardBuffer[5];
+
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[3];
+                                rtn = (byte)altCardBuffer[4];
+                                length = (byte)altCardBuffer[5];
+                                data = psv.GetData(altCardBuffer, 6, (byte)altCardBuffer[5]);
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+                            case 0X0703://数据写入
+                            case 0X0803://数据写入
+                            case 0X2087://GPO 调节
+                            case 0X3081://参数写入
+                            case 0X708C://设置地址
+                                // Replies with no payload are 7 bytes, found by skipping to the
+                                // first 204.
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                }
+                                length = 7;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                rtn = (byte)altCardBuffer[5];
+                                length = 0;
+                                data = "";
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+
+                            case 0X0701://唯一识别
+                            case 0X0702://数据读取
+                            case 0X0801://唯一识别
+                            case 0X0802://数据读取
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                }
+                                // Identify expects 12 payload bytes, a 19-byte frame. A read
+                                // expects the requested length, so a 16-byte read needs 23 bytes.
+                                length = 7 + sendLength;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == true)
+                                {
+                                    cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                    rtn = (byte)altCardBuffer[5];
+                                    // 0x0D and 0x01 both mean success and are reported as 1. Other
+                                    // codes are reported as 0 with an empty payload.
+                                    if (rtn == 0X0D || rtn == 0X01)
+                                    {
+                                        //成功
+                                        rtn = 0X01;
+
+                                        length = sendLength;
+
+                                        data = psv.GetData(altCardBuffer, 6, length);
+                                        rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                    }
+                                    else
+                                    {
+                                        //失败
+                                        rtn = 0X00;
+                                        length = 0;
+                                        data = "";
+                                        rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                    }
+                                }
+                                break;
+
+                            default:
+                                break;
+                        }
+                    }
+                }
+                else
+                {
+                    //错误信息回复数据头
+                    while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                    {
+                        altCardBuffer.RemoveAt(0);
+                    }
+
+                    // With nothing pending, only 19-byte identify frames are decoded. They are
+                    // reported with rtn 0x0D.
+                    length = 19;
+                    if (altCardBuffer.Count < length)
+                    {
+                        break;
+                    }
+                    address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                    if (psv.Checksum(altCardBuffer, length) == true)
+                    {
+                        cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                        rtn = (byte)altCardBuffer[5];
+                        if ((cid == 0X0801 || cid == 0X0701) && (rtn == 0X0D || rtn == 0X01))
+                        {
+                            //成功
+                            rtn = 0X0D;
+                            length = 12;
+                            data = psv.GetData(altCardBuffer, 6, length);
+                            rfidReceived(strAttribute, address, cid, rtn, length, data);
+                        }
+                    }
+                }
+                // Any pass that does not break out ends here, which resets the pending command and
+                // empties both buffers.
+                SendInit();
+            }
+            blnManageflag = false;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Each command returns 1 once sent and 0xCD if building or sending throws. Results arrive
+        /// through RfidReceived.
+        /// </summary>
+        public int GetInformation()
+        {
+            try
+            {
+                SendData(psv.GetInformation(), 0XBBAA, 0X2080, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Identify6B(int address)
+        {
+            try
+            {
+                SendData(psv.Identify6B(address), address, 0X0701, 12);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Read6B(int address, int state, int length)
+        {
+            try
+            {
+                // The length sent is also the payload size the reply parser expects.
+                SendData(psv.Read6B(address, state, length), address, 0X0702, length);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Write6B(int address, int state, int length, byte[] data)
+        {
+            try
+            {
+                SendData(psv.Write6B(address, state, length, data), address, 0X0703, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Identify6C(int address)
+        {
+            try
+            {
+                SendData(psv.Identify6C(address), address, 0X0801, 12);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Read6C(int address, int mem, int state, int length)
+        {
+            try
+            {
+                SendData(psv.Read6C(address, mem, state, length), address, 0X0802, length);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Write6C(int address, int mem, int state, int length, byte[] data)
+        {
+            try
+            {
+                SendData(psv.Write6C(address, mem, state, length, data), address, 0X0803, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int GetParameters(int address)
+        {
+            try
+            {
+                SendData(psv.GetParameters(address), address, 0X3082, 21);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+
+        }
+
+        public int SetParameters(int address, byte[] para)
+        {
+            try
+            {
+                SendData(psv.SetParameters(address, para), address, 0X3081, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int SetAddress(int address, int paraAddr)
+        {
+            try
+            {
+                SendData(psv.SetAddress(address, paraAddr), address, 0X708C, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+
+        }
+
+        public int SetGPO(int address, int position, int action)
+        {
+            try
+            {
+                SendData(psv.SetGPO(address, position, action), address, 0X2087, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+    }
+}

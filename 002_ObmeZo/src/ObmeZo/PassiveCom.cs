@@ -1,0 +1,729 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO.Ports;
+using System.Threading;
+
+namespace ObmeZo
+{
+    /// <summary>
+    /// Serial driver for one reader port. Replies are collected by the DataReceived handler into
+    /// altCard, moved into altCardBuffer by a background thread, and parsed against the last
+    /// command sent, which is recorded in sendMark.
+    /// </summary>
+    public class PassiveCom : SerialPort
+    {
+        #region field
+        /// <summary>
+        /// Raised once per decoded reply or timeout. attribute is the port name, address and cid
+        /// come from the frame, rtn is the result code, len is the payload byte count, and data is
+        /// the payload as text.
+        /// </summary>
+        public delegate void RfidReceivedEventHandler(String attribute, int  address, int cid, int rtn, int len, String data);
+
+        private RfidReceivedEventHandler rfidReceived = null;
+
+        private Thread ThreadA;
+
+        private Passive psv = new Passive();
+
+        private String strAttribute = "";
+
+        /// <summary>
+        /// Raw bytes appended by the receive handler. The worker thread swaps this list for a new
+        /// one after copying it, so bytes added later go into a fresh list.
+        /// </summary>
+        private ArrayList altCard = new ArrayList();
+
+        /// <summary>
+        /// Bytes awaiting parsing. Partial frames stay here across passes until enough bytes
+        /// arrive.
+        /// </summary>
+        private ArrayList altCardBuffer = new ArrayList();
+
+        /// <summary>
+        /// True while InputManage runs, so the worker does not move new bytes in during a parse.
+        /// </summary>
+        private Boolean blnManageflag = false;
+
+        private int sendAddress = 0;
+
+        /// <summary>
+        /// Command code of the request awaiting a reply. Zero means none, and replies are then
+        /// parsed as unsolicited 19-byte identify frames.
+        /// </summary>
+        private int sendMark = 0;
+
+        /// <summary>
+        /// Expected payload byte count for identify and read replies. The frame length used is 7
+        /// plus this.
+        /// </summary>
+        private int sendLength = 0;
+
+        /// <summary>
+        /// Counts worker ticks of about 50 ms while a reply is pending.
+        /// </summary>
+        private int sendCount = 0;
+        #endregion
+
+        /// <summary>
+        /// True while the receive handler is appending, so the worker skips moving bytes during
+        /// that window.
+        /// </summary>
+        private Boolean blnCanAddBuffflag = false;
+        #region event
+        public event RfidReceivedEventHandler RfidReceived
+        {
+            add
+            {
+                rfidReceived += value;
+            }
+            remove
+            {
+                rfidReceived -= value;
+            }
+        }
+        #endregion
+
+        #region function
+        ///@param portName:com名称；
+        ///@param baudRate:rud波特率
+        public PassiveCom(String portName,int baudRate)
+        {
+            this.PortName = portName;
+            this.BaudRate = baudRate;
+            this.Parity = Parity.None;
+            this.DataBits = 8;
+            // A threshold of 1 raises DataReceived for every arriving byte. Frames are then put
+            // together in the buffers rather than read whole.
+            this.ReceivedBytesThreshold = 1;
+            this.Handshake = Handshake.None;
+            this.Parity = Parity.None;
+            this.ReadTimeout = 1000;
+            this.WriteTimeout = 1000;
+            this.DataReceived += new SerialDataReceivedEventHandler(sp_DataReceived);
+            // The worker starts here, so parsing and timeouts run as soon as the object exists,
+            // even before the port is opened.
+            this.ThreadStart();
+            strAttribute = this.PortName;
+        }
+
+        ///@param buffer:数据区；
+        ///@param length:数据长度
+        private void SendData(byte[] buffer,int address, int mark,int length)
+        {
+            // These fields must be set before the write so that a fast reply is parsed against
+            // this command, not the previous one.
+            sendAddress = address;
+            sendMark = mark;
+            sendCount = 0;
+            sendLength = length;
+            // Dropping unread input first keeps stale bytes from an earlier reply from being
+            // matched to this command.
+            this.DiscardInBuffer();
+            this.Write(buffer, 0, buffer.Length);
+        }
+
+        private void SendTimeOut()
+        {
+            // Ticks only while a command is pending. The worker calls this after each 50 ms sleep,
+            // so more than 20 ticks is roughly one second with no complete reply.
+            if (sendMark != 0) sendCount++;
+
+            if(sendCount> 20)
+            {
+                // A timeout is reported as rtn 0 with an empty payload, and cid is the command
+                // code that was sent.
+                rfidReceived(strAttribute, sendAddress,sendMark, 0, 0, "");
+                SendInit();
+            }
+        }
+
+        private void SendInit()
+        {
+            sendCount = 0;
+            sendMark = 0;
+            // 0xFFFF is the address used for broadcast-style converter commands. It is reported on
+            // the next timeout only if a mark is set again.
+            sendAddress = 0XFFFF;
+            // Both buffers are replaced, so any bytes still unparsed are discarded when a reply
+            // completes or times out.
+            altCard = new ArrayList();
+            altCardBuffer = new ArrayList();
+        }
+        #endregion
+        #region serial
+        /// <summary>
+        /// Setting true restarts the worker. Setting false stops it, after which no parsing or
+        /// timeouts happen until it is set true again.
+        /// </summary>
+        public Boolean IsActive
+        {
+            set
+            {
+                if (value)
+                {
+                    ThreadStop();
+                    ThreadStart();
+                }
+                else
+                {
+                    ThreadStop();
+                }
+            }
+        }
+
+        private void sp_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            try
+            {
+
+                blnCanAddBuffflag = true;
+                // Holds one read of up to 2048 bytes. Read returns only what is available, and
+                // each received byte is stored boxed in the list.
+                byte[] buffer = new byte[2048];
+                int bytes = Read(buffer, 0, buffer.Length);
+
+                for (int i = 0; i < bytes; i++)
+                {
+                    altCard.Add(buffer[i]);
+                }
+                // Cleared in both paths so that a failed read never leaves the worker blocked.
+                blnCanAddBuffflag = false;
+
+            }
+            catch
+            {
+                blnCanAddBuffflag =false ;
+            }
+        }
+        #endregion
+        #region thread
+        /// <summary>
+        /// 启动线程
+        /// </summary>
+        /// 调用方式：调用该类的构造函数里边，自动启动
+        private bool ThreadStart()
+        {
+            ThreadA = new Thread(new ThreadStart(ThreadProc));
+            if (ThreadA == null)
+            {
+                return false;
+            }
+            ThreadA.IsBackground = true;
+            ThreadA.Start();
+            return true;
+        }
+
+        /// <summary>
+        /// 关闭线程
+        /// </summary>
+        private void ThreadStop()
+        {
+            if (ThreadA == null || ThreadA.ThreadState == System.Threading.ThreadState.Stopped)
+            {
+                return;
+            }
+            // Abort stops the thread wherever it is. The 200 ms sleep gives it time to end before
+            // a new thread starts.
+            ThreadA.Abort();
+            Thread.Sleep(200);
+        }
+
+        /// <summary>
+        /// 线程主体
+        /// </summary>
+        /// 调用方式：由ThreadStart调用
+        private void ThreadProc()
+        {
+            while (true)
+            {
+                try
+                {
+                    // Bytes are moved only when no parse is running and the receive handler is not
+                    // appending.
+                    if (altCard.Count >= 1 && blnManageflag == false && blnCanAddBuffflag ==false )
+                    {
+                        //将检索值整理成有效值
+                        for (int i = 0; i < altCard.Count; i++)
+                        {
+                            if (altCard[i] != null)
+                            {
+                                altCardBuffer.Add((byte)altCard[i]);
+                            }
+                        }
+                        altCard = new ArrayList();//清除原有的数据
+                        InputManage();
+                    }
+                    // This sleep sets both the polling rate and the timeout unit used by
+                    // SendTimeOut.
+                    System.Threading.Thread.Sleep(50);
+
+                    SendTimeOut();
+
+                }
+                catch
+                {
+
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Parses frames in altCardBuffer according to sendMark. Most replies follow this layout:
+        /// byte 0 header 204, bytes 1-2 address (low byte first), bytes 3-4 command, byte 5 result,
+        /// then the payload and a trailing checksum byte, 7 bytes plus the payload. For example,
+        /// bytes 0x05,0x01 at positions 1-2 give address 0x0105 = 261.
+        /// </summary>
+        private void InputManage()
+        {
+            int length = 0;
+            int address = 0;
+            int cid = 0;
+            int rtn = 0;
+            String data = "";
+            blnManageflag = true;
+
+            // Six bytes is the smallest amount worth examining. Fewer leaves the bytes waiting for
+            // the next pass.
+            while (altCardBuffer.Count >= 6)
+            {
+                if (sendMark > 0)
+                {
+                    // The information reply is a fixed 112-byte block starting with 10 and holding
+                    // 0x2020 in bytes 1-2. It is passed on whole as hex without a checksum test.
+                    if (sendMark == 0X2080)
+                    {
+                        if ((byte)altCardBuffer[0] != 10)
+                        {
+                            altCardBuffer.RemoveAt(0);
+                        }
+                        else
+                        {
+                            if ((byte)altCardBuffer.Count < 112 )
+                            {
+                                break;
+                            }
+                            address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                            if (address != 0X2020)
+                            {
+                                // A header byte not followed by the expected address is dropped,
+                                // and the search goes on at the next byte.
+                                altCardBuffer.RemoveRange(0, 1);
+                            }
+                            else
+                            {
+                                cid = 0X2080;
+                                length = 0X70;
+                                rtn = 1;
+                                byte[] buf = new byte[length];
+                                for (int i = 0; i <  buf.Length; i++)
+                                {
+                                    buf[i] = (byte)altCardBuffer[i]; 
+                                }
+                                rfidReceived(strAttribute, address, cid , rtn, length, psv.ByteArrayToHexString(buf));
+                            }
+                        }
+                    }
+                    else
+                    {
+                        // Minimum lengths per command. Parsing waits for the whole reply before
+                        // reading any field: 27 bytes for parameters, 19 for identify (7 plus 12),
+                        // and 51 for the converter query.
+                        if ( altCardBuffer.Count < 7)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X3082 && (byte)altCardBuffer.Count<27)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X0701 && (byte)altCardBuffer.Count < 19)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X0801 && (byte)altCardBuffer.Count < 19)
+                        {
+                            break;
+                        }
+
+                        if (sendMark == 0X2210 && (byte)altCardBuffer.Count<51)
+                        {
+                            break;
+                        }
+
+                        switch (sendMark)
+                        {
+                            case 0X3082://查询参数
+                                // The parameter reply begins with 1 rather than 204. It carries 21
+                                // payload bytes from offset 5, so 5 plus 21 plus the checksum
+                                // gives 27.
+                                if ((byte)altCardBuffer[0] != 1)
+                                {
+                                    //参数查询数据头
+                                    altCardBuffer.RemoveAt(0);
+                                    break;
+                                }
+                                length = 27;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                rtn = 1;
+                                length = 21;
+                                data = psv.GetData(altCardBuffer, 5, 21);
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+
+                            case 0X2110://设置转换器
+                            case 0X2210://查询转换器
+                                // Converter replies use a one-byte command at offset 3 and a
+                                // result at offset 4, and byte 5 holds the payload length. address
+                                // keeps whatever value it had before.
+                                if ((byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                    break;
+                                }
+                                // A length byte above 80 is treated as a false header, and the
+                                // first five bytes are dropped.
+                                if ((byte)altCardBuffer[5] > 80)
+                                {
+                                    altCardBuffer.RemoveRange(0, 5);
+                                    break;
+                                }
+                                // For example, a length byte of 44 gives 7 + 44 = 51 bytes: six
+                                // header bytes, the payload and a checksum.
+                                length = 7 + (byte)altCardBuffer[5];
+
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[3];
+                                rtn = (byte)altCardBuffer[4];
+                                length = (byte)altCardBuffer[5];
+                                data = psv.GetData(altCardBuffer, 6, (byte)altCardBuffer[5]);
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+                            case 0X0703://数据写入
+                            case 0X0803://数据写入
+                            case 0X2087://GPO 调节
+                            case 0X3081://参数写入
+                            case 0X708C://设置地址
+                                // Write and set replies carry no payload. All bytes before the
+                                // first 204 are dropped, and the frame is 7 bytes long.
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                }
+                                length = 7;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == false)
+                                {
+                                    break;
+                                }
+                                cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                rtn = (byte)altCardBuffer[5];
+                                length = 0;
+                                data = "";
+                                rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                break;
+
+                            case 0X0701://唯一识别
+                            case 0X0702://数据读取
+                            case 0X0801://唯一识别
+                            case 0X0802://数据读取
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                                {
+                                    //错误信息回复数据头
+                                    altCardBuffer.RemoveAt(0);
+                                }
+                                // Length depends on the request. An identify reply carries 12
+                                // bytes, so the frame is 19. A read of n bytes gives a frame of 7
+                                // + n.
+                                length = 7 + sendLength;
+                                if (altCardBuffer.Count < length)
+                                {
+                                    break;
+                                }
+                                address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                                if (psv.Checksum(altCardBuffer, length) == true )
+                                {
+                                    cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                                    rtn = (byte)altCardBuffer[5];
+                                    // Result codes 0x0D and 0x01 both count as success and are
+                                    // reported as 1. Any other code is reported as 0 with no
+                                    // payload.
+                                    if (rtn == 0X0D || rtn == 0X01)
+                                    {
+                                        //成功
+                                        rtn = 0X01;
+
+                                        length = sendLength;
+
+                                        data = psv.GetData(altCardBuffer, 6, length);
+                                        rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                    }
+                                    else
+                                    {
+                                        //失败
+                                        rtn = 0X00;
+                                        length = 0;
+                                        data = "";
+                                        rfidReceived(strAttribute, address, cid, rtn, length, data);
+                                    }
+                                }
+                                break;
+
+                            default:
+                                break;
+                        }
+                    }
+                }
+                else
+                {
+                    //错误信息回复数据头
+                    while( altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                    {
+                        altCardBuffer.RemoveAt(0);
+                    }
+
+                    // With no command pending, only 19-byte identify frames are accepted. These
+                    // are reported with rtn 0x0D, which separates them from replies to a request.
+                    length = 19;
+                    if (altCardBuffer.Count < length)
+                    {
+                        break;
+                    }
+                    address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
+                    if (psv.Checksum(altCardBuffer, length) == true)
+                    {
+                        cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
+                        rtn = (byte)altCardBuffer[5];
+                        if ((cid == 0X0801 || cid == 0X0701) && (rtn == 0X0D || rtn == 0X01))
+                        {
+                            //成功
+                            rtn = 0X0D;
+                            length = 12;
+                            data = psv.GetData(altCardBuffer, 6, length);
+                            rfidReceived(strAttribute, address, cid, rtn, length, data);
+                        }
+                    }
+                }
+                // Reached after any pass that does not break out. It clears sendMark and both
+                // buffers, so the loop ends with one reply handled per request.
+                SendInit();
+            }
+            blnManageflag = false;
+        }
+
+        #region function
+
+        /// <summary>
+        /// Every command method returns 1 when the bytes are written and 0xCD when building or
+        /// sending throws. The reply arrives later through RfidReceived.
+        /// </summary>
+        public  int GetInformation()
+        {
+            try
+            {
+                // 0xBBAA stands in for the reader address, since the information reply is matched
+                // by its fixed 0x2020 field instead.
+                SendData(psv.GetInformation(), 0XBBAA, 0X2080, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Identify6B(int address)
+        {
+            try
+            {
+                SendData(psv.Identify6B(address), address, 0X0701, 12);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Read6B(int address, int state, int length)
+        {
+            try
+            {
+                // The requested length is also the payload size expected in the reply. It must
+                // match what the reader returns, or the frame length and checksum position will be
+                // off.
+                SendData(psv.Read6B(address, state, length), address, 0X0702, length);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Write6B(int address, int state,int length,byte[] data)
+        {
+            try
+            {
+                SendData(psv.Write6B(address,state,length,data), address, 0X0703, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Identify6C(int address)
+        {
+            try
+            {
+                SendData(psv.Identify6C(address), address, 0X0801, 12);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Read6C(int address,int mem, int state, int length)
+        {
+            try
+            {
+                SendData(psv.Read6C(address,mem, state, length), address, 0X0802, length);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int Write6C(int address, int mem, int state, int length, byte[] data)
+        {
+            try
+            {
+                SendData(psv.Write6C(address, mem,state, length, data), address, 0X0803, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int GetParameters(int address)
+        {
+            try
+            {
+                // 21 is stored only for reference. The parameter reply is parsed with a fixed size
+                // of 27.
+                SendData(psv.GetParameters(address), address, 0X3082, 21);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+
+        }
+
+        public int SetParameters(int address, byte[] para)
+        {
+            try
+            {
+                SendData(psv.SetParameters(address, para), address, 0X3081, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int SetAddress(int address, int paraAddr)
+        {
+            try
+            {
+                SendData(psv.SetAddress(address, paraAddr), address, 0X708C, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+            
+        }
+        
+        public int SetGPO(int address, int position, int action)
+        {
+            try
+            {
+                SendData(psv.SetGPO(address, position, action), address, 0X2087, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int GetConverter()
+        {
+            try
+            {
+                // Converter commands take no reader address and are recorded under 0xFFFF.
+                SendData(psv.GetConverter(), 0XFFFF, 0X2210, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        public int  SetConverter(byte [] para)
+        {
+            try
+            {
+                SendData(psv.SetConverter(para), 0XFFFF, 0X2110, 0);
+            }
+            catch
+            {
+                return 0XCD;
+            }
+            return 1;
+        }
+
+        #endregion
+
+    }
+}
