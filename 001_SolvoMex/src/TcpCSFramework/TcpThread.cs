@@ -10,7 +10,10 @@ namespace TcpCSFramework
     /// </summary>
     public class NetEventArgs : EventArgs
     {
-
+        /// <summary>
+        /// 引发事件的客户端, 其 datagram 为收到的数据
+        /// </summary>
+        public tcpclient client;
     }
     /// <summary>
     /// Tcp通讯事件代理
