@@ -79,8 +79,8 @@ namespace ObmeZo
 
         private void SendTimeOut()
         {
-            // Counts only while a command is pending; SendTimeOut is never called in the shown
-            // code.
+            // Counts only while a command is pending; the receive thread calls this after each
+            // 50 ms poll.
             if (sendMark != 0) sendCount++;
             if (sendCount > 20)
             {
@@ -166,6 +166,7 @@ namespace ObmeZo
                     // The 50 ms poll sets the upper bound on reply latency and the granularity of
                     // SendTimeOut ticks.
                     Thread.Sleep(50);
+                    SendTimeOut();
                 }
                 catch { }
             }

@@ -1,0 +1,209 @@
+using System.Threading;
+using ObmeZo;
+using Xunit;
+
+namespace RfidTests
+{
+    /// <summary>
+    /// The passive reader's commands through ObmeZo's drivers against the reader stand-in.
+    /// </summary>
+    public class ObmeZoTests
+    {
+        const string Tag1 = "E20000000000000000000001", Tag2 = "E20000000000000000000002";
+
+        static string Hex(string id)
+        {
+            return new Passive().ByteArrayToHexString(new Passive().HexStringToByteArray(id));
+        }
+
+        static PassiveNet ConnectNet(ReaderProcess reader, Replies replies)
+        {
+            PassiveNet net = new PassiveNet();
+            net.RfidReceived += replies.Add;
+            net.Connect("127.0.0.1", reader.Port);
+            return net;
+        }
+
+        static PassiveAsynNet ConnectAsyn(ReaderProcess reader, Replies replies)
+        {
+            PassiveAsynNet asyn = new PassiveAsynNet();
+            ManualResetEvent connected = new ManualResetEvent(false);
+            asyn.RfidConnected += (sender, e) => connected.Set();
+            asyn.RfidDisConnected += (sender, e) => { };
+            asyn.RfidReceived += replies.Add;
+            asyn.Connect("127.0.0.1", reader.Port);
+            Assert.True(connected.WaitOne(5000));
+            return asyn;
+        }
+
+        static PassiveCom OpenCom(ReaderProcess reader, Replies replies)
+        {
+            PassiveCom com = new PassiveCom(reader.SerialPortName(), 9600);
+            com.RfidReceived += replies.Add;
+            com.Open();
+            return com;
+        }
+
+        [Fact]
+        public void InformationComesBackAsTheReadersText()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                Replies replies = new Replies();
+                PassiveNet net = ConnectNet(reader, replies);
+                Assert.Equal(1, net.GetInformation());
+                Reply reply = replies.Next();
+                Assert.Equal(Passive.INFO_GET, reply.Cid);
+                Assert.Equal(112, reply.Len);
+                Assert.StartsWith("0A 20 20 ", reply.Data);
+                net.IsActive = false;
+                net.Close();
+            }
+        }
+
+        [Fact]
+        public void Identify6BAnd6CReturnTheTagsInTurn()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1, Tag2))
+            {
+                Replies replies = new Replies();
+                PassiveNet net = ConnectNet(reader, replies);
+                net.Identify6B(1);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6B, Passive.SUCCEED, 12 }, new[] { reply.Cid, reply.Rtn, reply.Len });
+                Assert.Equal(Hex(Tag1), reply.Data);
+                net.Identify6C(1);
+                reply = replies.Next();
+                Assert.Equal(Passive.CARD_IDEN_6C, reply.Cid);
+                Assert.Equal(Hex(Tag2), reply.Data);
+                net.Identify6C(1);
+                Assert.Equal(Hex(Tag1), replies.Next().Data);
+                // Another address gets no answer: the driver reports rtn 0 with no data.
+                net.Identify6C(9);
+                reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                net.IsActive = false;
+                net.Close();
+            }
+        }
+
+        [Fact]
+        public void TagMemoryWrittenIsReadBackFor6BAnd6C()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1))
+            {
+                Replies replies = new Replies();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                asyn.Write6B(1, 0, 3, new byte[] { 0x61, 0x62, 0x63 });
+                Assert.Equal(new[] { Passive.CARD_SET_6B, Passive.SUCCEED }, Cid(replies.Next()));
+                asyn.Read6B(1, 0, 3);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_GET_6B, Passive.SUCCEED }, Cid(reply));
+                Assert.Equal("61 62 63 ", reply.Data);
+                asyn.Write6C(1, 3, 0, 4, new byte[] { 0x11, 0x22, 0x33, 0x44 });
+                Assert.Equal(new[] { Passive.CARD_SET_6C, Passive.SUCCEED }, Cid(replies.Next()));
+                asyn.Read6C(1, 3, 0, 4);
+                reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_GET_6C, Passive.SUCCEED }, Cid(reply));
+                Assert.Equal("11 22 33 44 ", reply.Data);
+                asyn.Close();
+            }
+        }
+
+        static int[] Cid(Reply reply)
+        {
+            return new[] { reply.Cid, reply.Rtn };
+        }
+
+        [Fact]
+        public void ParametersSetAreTheParametersGot()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                Replies replies = new Replies();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                byte[] parameters = { 0, 10, 0, 2, 0, 1, 10, 20, 1, 30, 1, 2, 1, 1, 0, 1, 2, 3, 4, 5, 6 };
+                asyn.SetParameters(1, parameters);
+                Assert.Equal(new[] { Passive.PARA_SET, Passive.SUCCEED }, Cid(replies.Next()));
+                asyn.GetParameters(1);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.PARA_GET, Passive.SUCCEED, 21 }, new[] { reply.Cid, reply.Rtn, reply.Len });
+                Assert.Equal(new Passive().ByteArrayToHexString(parameters), reply.Data);
+                asyn.Close();
+            }
+        }
+
+        [Fact]
+        public void GpoIsAcknowledged()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                Replies replies = new Replies();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                asyn.SetGPO(1, 2, 1);
+                Assert.Equal(new[] { Passive.GPO_SET, Passive.SUCCEED }, Cid(replies.Next()));
+                asyn.Close();
+            }
+        }
+
+        [Fact]
+        public void WorkModeActiveMakesTheReaderReportTagsUnasked()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1, Tag2))
+            {
+                Replies replies = new Replies();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                byte[] parameters = new byte[21];
+                parameters[0] = 1;
+                asyn.SetParameters(1, parameters);
+                Assert.Equal(Passive.PARA_SET, replies.Next().Cid);
+                Reply first = replies.Next(), second = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6C, Passive.AUTOREAD }, Cid(first));
+                Assert.Equal(Hex(Tag1), first.Data);
+                Assert.Equal(Hex(Tag2), second.Data);
+                asyn.Close();
+            }
+        }
+
+        [Fact]
+        public void AfterSetAddressTheNewAddressAnswersAndTheOldTimesOut()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1))
+            {
+                Replies replies = new Replies();
+                PassiveCom com = OpenCom(reader, replies);
+                com.SetAddress(1, 5);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.ADDR_SET, Passive.SUCCEED, 5 }, new[] { reply.Cid, reply.Rtn, reply.Address });
+                com.Identify6C(5);
+                Assert.Equal(Hex(Tag1), replies.Next().Data);
+                com.Identify6C(1);
+                // No answer: after about a second the driver reports rtn 0 with no data.
+                reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 1, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                Assert.Equal("", reply.Data);
+                com.Close();
+            }
+        }
+
+        [Fact]
+        public void ConverterBytesSetAreTheBytesGot()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                Replies replies = new Replies();
+                PassiveCom com = OpenCom(reader, replies);
+                byte[] converter = new byte[44];
+                for (int i = 0; i < converter.Length; i++) converter[i] = (byte)(i + 1);
+                com.SetConverter(converter);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { 0x10, 0, 0 }, new[] { reply.Cid, reply.Rtn, reply.Len });
+                com.GetConverter();
+                reply = replies.Next();
+                Assert.Equal(new[] { 0x10, 44 }, new[] { reply.Cid, reply.Len });
+                Assert.Equal(new Passive().ByteArrayToHexString(converter), reply.Data);
+                com.Close();
+            }
+        }
+    }
+}

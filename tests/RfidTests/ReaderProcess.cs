@@ -1,0 +1,111 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace RfidTests
+{
+    /// <summary>
+    /// The reader stand-in started for one test on a free port, with a socat pseudo-terminal for
+    /// the serial drivers on demand.
+    /// </summary>
+    sealed class ReaderProcess : IDisposable
+    {
+        public readonly int Port;
+        readonly string arguments;
+        Process reader;
+        Process socat;
+
+        public ReaderProcess(string mode, params string[] tags)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            arguments = string.Join(" ", new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReaderStub.exe"), mode, Port.ToString() }.Concat(tags));
+            Start();
+        }
+
+        /// <summary>
+        /// Starts the stand-in and returns once it listens.
+        /// </summary>
+        public void Start()
+        {
+            ManualResetEvent listening = new ManualResetEvent(false);
+            reader = Run("mono", arguments, line => { if (line != null && line.Contains("listening")) listening.Set(); });
+            if (!listening.WaitOne(20000)) throw new TimeoutException("The reader stand-in did not start.");
+        }
+
+        /// <summary>
+        /// Ends the stand-in, which closes the connection it serves.
+        /// </summary>
+        public void Stop()
+        {
+            if (!reader.HasExited) reader.Kill();
+            reader.WaitForExit();
+        }
+
+        /// <summary>
+        /// A pseudo-terminal linked to the stand-in, for PassiveCom and ActiveCom.
+        /// </summary>
+        public string SerialPortName()
+        {
+            string link = "/tmp/ttyRFID" + Port;
+            socat = Run("socat", "pty,raw,echo=0,link=" + link + " tcp:127.0.0.1:" + Port, line => { });
+            for (int i = 0; i < 200 && !File.Exists(link); i++) Thread.Sleep(50);
+            return link;
+        }
+
+        static Process Run(string file, string args, Action<string> output)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true };
+            Process process = Process.Start(info);
+            process.OutputDataReceived += (sender, e) => output(e.Data);
+            process.BeginOutputReadLine();
+            return process;
+        }
+
+        public void Dispose()
+        {
+            if (socat != null && !socat.HasExited) socat.Kill();
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// The RfidReceived arguments of one reply.
+    /// </summary>
+    class Reply
+    {
+        public string Attribute, Data;
+        public int Address, Cid, Rtn, Len;
+    }
+
+    /// <summary>
+    /// Collects the replies a driver raises, for a test to take in order.
+    /// </summary>
+    class Replies
+    {
+        readonly System.Collections.Concurrent.BlockingCollection<Reply> queue = new System.Collections.Concurrent.BlockingCollection<Reply>();
+
+        public void Add(string attribute, int address, int cid, int rtn, int len, string data)
+        {
+            queue.Add(new Reply { Attribute = attribute, Address = address, Cid = cid, Rtn = rtn, Len = len, Data = data });
+        }
+
+        /// <summary>
+        /// The next reply, or null when none comes within the time. The passive drivers raise
+        /// RfidReceived before they clear the pending command, so the next command waits a little.
+        /// </summary>
+        public Reply Next(int milliseconds = 5000)
+        {
+            Reply reply;
+            if (!queue.TryTake(out reply, milliseconds)) return null;
+            Thread.Sleep(100);
+            return reply;
+        }
+    }
+}
