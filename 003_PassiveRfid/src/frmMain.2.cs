@@ -7,6 +7,7 @@ using System.Threading;
 using System.ComponentModel;
 using TcpCSFramework;
 using ADHelp;
+using IniHelper;
 using ObmeZo;
 
 namespace PassiveRfid
@@ -40,6 +41,11 @@ namespace PassiveRfid
 
         bool blnSendflag = false;                       // 发送标志
         int intSendCount = 0;                           // 发送成功标签数
+
+        // 跨线程调用界面的代理
+        private delegate void RtnDelegate(string com, int address, int cid, int rtn, int len, string data);
+        private delegate void NetConnectDelegate();
+        private delegate void NetDisConnectDelegate();
 
         public frmMain()
         {
@@ -912,6 +918,172 @@ namespace PassiveRfid
             }
         }
 
+        /// <summary>
+        /// 改变读卡演示状态及按钮文字
+        /// </summary>
+        /// <param name="active">主动读卡</param>
+        /// <param name="passive">被动读卡, false 时读卡线程停止</param>
+        private void ChangeDemoButton(bool active, bool passive)
+        {
+            blnActiveflag = active;
+            blnPassiveflag = passive;
+            if (intLanguage == 1)
+            {
+                btnActive.Text = active ? "Stop Active(&A)" : "Active(&A)";
+                btnPassive.Text = passive ? "Stop Passive(&P)" : "Passive(&P)";
+            }
+            else            // 中文
+            {
+                btnActive.Text = active ? "停止主动(&A)" : "主动读卡(&A)";
+                btnPassive.Text = passive ? "停止被动(&P)" : "被动读卡(&P)";
+            }
+        }
+
+        /// <summary>
+        /// 显示读卡器版本
+        /// </summary>
+        private void ShowInformation(string infor)
+        {
+            strReadVersion = infor;
+            txtVersion.Text = strReadVersion.Trim();
+        }
+
+        /// <summary>
+        /// 显示读卡器地址, 以后的命令发往此地址
+        /// </summary>
+        private void ShowAddress(int address)
+        {
+            intReadAddress = address;
+            txtAddress.Text = intReadAddress.ToString();
+        }
+
+        /// <summary>
+        /// 读卡演示: 每张卡一行, 重复读到的卡更新时间和次数
+        /// </summary>
+        private void ManageCard(int address, string data)
+        {
+            string card = data.Trim();
+            string time = DateTime.Now.ToString("HH:mm:ss");
+            foreach (DataGridViewRow row in dgvShow.Rows)
+            {
+                if ((string)row.Cells[colCard.Index].Value == card)
+                {
+                    row.Cells[colTime.Index].Value = time;
+                    row.Cells[colCount.Index].Value = (int)row.Cells[colCount.Index].Value + 1;
+                    return;
+                }
+            }
+            dgvShow.Rows.Add(dgvShow.Rows.Count + 1, address, card, time, 1);
+        }
+
+        /// <summary>
+        /// 基本参数 21 字节依次对应的控件: 组合框为序号, 数值框为数值, 单选组为选中的序号
+        /// </summary>
+        private object[] ParaControls()
+        {
+            return new object[] { cmbWorkMode, nudReadInterval, cmbTrigger, cmbOutputMode, nudByteOffset,
+                nudOutInterval, nudPulseWidth, nudPulsePeriod, new RadioButton[] { rdbCard6B, rdbCard6C, rdbCard6CMult },
+                cmbPowerSize, cmbAntenna, nudSameIDinterval, new RadioButton[] { rdbUnEnabled, rdbEnabled },
+                new RadioButton[] { rdbHoppingUnEnabled, rdbHoppingEnabled }, cmbFixedFreq,
+                cmbHopping1, cmbHopping2, cmbHopping3, cmbHopping4, cmbHopping5, cmbHopping6 };
+        }
+
+        private void SetControlValue(object control, int value)
+        {
+            if (control is ComboBox)
+            {
+                ((ComboBox)control).SelectedIndex = value;
+            }
+            else if (control is NumericUpDown)
+            {
+                ((NumericUpDown)control).Value = value;
+            }
+            else
+            {
+                ((RadioButton[])control)[value].Checked = true;
+            }
+        }
+
+        /// <summary>
+        /// 显示基本参数
+        /// </summary>
+        private void ShowPara(string data)
+        {
+            SetParaControls(cvtConveter.HexStringToByteArray(data));
+        }
+
+        private void SetParaControls(byte[] para)
+        {
+            object[] controls = ParaControls();
+            for (int i = 0; i < controls.Length; i++)
+            {
+                SetControlValue(controls[i], para[i]);
+            }
+        }
+
+        /// <summary>
+        /// 默认基本参数
+        /// </summary>
+        private void btnDefault_Click(object sender, EventArgs e)
+        {
+            SetParaControls(new byte[] { 0, 10, 0, 0, 0, 1, 10, 20, 1, 30, 0, 1, 1, 1, 0, 0, 1, 2, 3, 4, 5 });
+        }
+
+        /// <summary>
+        /// 转换器参数前 9 字节对应的组合框
+        /// </summary>
+        private ComboBox[] CvntCombos()
+        {
+            return new ComboBox[] { cmbCvntMode, cmbCvnt232Baud, cmbCvnt232Data, cmbCvnt232Stop, cmbCvnt232Parity,
+                cmbCvnt485Baud, cmbCvnt485Data, cmbCvnt485Stop, cmbCvnt485Parity };
+        }
+
+        /// <summary>
+        /// 显示转换器参数
+        /// </summary>
+        private void ShowConverter(string data)
+        {
+            SetCvntControls(cvtConveter.HexStringToByteArray(data));
+        }
+
+        /// <summary>
+        /// 转换器参数 44 字节: 工作方式, RS232 与 RS485 的波特率/数据位/停止位/校验位, CAN 远程ID/本地ID/掩码,
+        /// IP 地址, 端口(高位在前), 子网掩码, 网关, MAC 地址, 3 个 0
+        /// </summary>
+        private void SetCvntControls(byte[] cvnt)
+        {
+            ComboBox[] combos = CvntCombos();
+            for (int i = 0; i < combos.Length; i++)
+            {
+                combos[i].SelectedIndex = cvnt[i];
+            }
+            txtCvntCanRemote.Text = cvtConveter.ByteArrayToHexString(Bytes(cvnt, 9, 4));
+            txtCvntCanLocal.Text = cvtConveter.ByteArrayToHexString(Bytes(cvnt, 13, 4));
+            txtCvntCanMask.Text = cvtConveter.ByteArrayToHexString(Bytes(cvnt, 17, 4));
+            txtCvntTCPIP.Text = String.Join(".", Bytes(cvnt, 21, 4));
+            txtCvntTCPPort.Text = (cvnt[25] * 256 + cvnt[26]).ToString();
+            txtCvntTCPMask.Text = String.Join(".", Bytes(cvnt, 27, 4));
+            txtCvntTCPGateway.Text = String.Join(".", Bytes(cvnt, 31, 4));
+            txtCvntTCPMac.Text = cvtConveter.ByteArrayToHexString(Bytes(cvnt, 35, 6));
+        }
+
+        private static byte[] Bytes(byte[] data, int start, int count)
+        {
+            byte[] part = new byte[count];
+            Array.Copy(data, start, part, 0, count);
+            return part;
+        }
+
+        /// <summary>
+        /// 默认转换器参数
+        /// </summary>
+        private void btnCvntDefault_Click(object sender, EventArgs e)
+        {
+            SetCvntControls(new byte[] { 0, 3, 1, 0, 0, 3, 1, 0, 0,
+                0, 0, 0, 0, 0, 0, 0, 1, 0xFF, 0xFF, 0xFF, 0xFF,
+                192, 168, 10, 100, 0xC0, 0x00, 255, 255, 255, 0, 192, 168, 10, 1,
+                0x00, 0x1E, 0x0A, 0x00, 0x00, 0x01, 0, 0, 0 });
+        }
 
         #endregion
 
