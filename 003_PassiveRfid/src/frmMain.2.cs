@@ -1004,6 +1004,33 @@ namespace PassiveRfid
             }
         }
 
+        private int GetControlValue(object control)
+        {
+            if (control is ComboBox)
+            {
+                return ((ComboBox)control).SelectedIndex;
+            }
+            if (control is NumericUpDown)
+            {
+                return (int)((NumericUpDown)control).Value;
+            }
+            return Array.FindIndex((RadioButton[])control, r => r.Checked);
+        }
+
+        /// <summary>
+        /// 从控件读取基本参数 21 字节
+        /// </summary>
+        private byte[] GetParaControls()
+        {
+            object[] controls = ParaControls();
+            byte[] para = new byte[controls.Length];
+            for (int i = 0; i < controls.Length; i++)
+            {
+                para[i] = (byte)GetControlValue(controls[i]);
+            }
+            return para;
+        }
+
         /// <summary>
         /// 显示基本参数
         /// </summary>
@@ -1065,6 +1092,35 @@ namespace PassiveRfid
             txtCvntTCPMask.Text = String.Join(".", Bytes(cvnt, 27, 4));
             txtCvntTCPGateway.Text = String.Join(".", Bytes(cvnt, 31, 4));
             txtCvntTCPMac.Text = cvtConveter.ByteArrayToHexString(Bytes(cvnt, 35, 6));
+        }
+
+        /// <summary>
+        /// 从控件读取转换器参数 44 字节, 格式同 SetCvntControls
+        /// </summary>
+        private byte[] GetCvntControls()
+        {
+            byte[] cvnt = new byte[44];
+            ComboBox[] combos = CvntCombos();
+            for (int i = 0; i < combos.Length; i++)
+            {
+                cvnt[i] = (byte)combos[i].SelectedIndex;
+            }
+            cvtConveter.HexStringToByteArray(txtCvntCanRemote.Text).CopyTo(cvnt, 9);
+            cvtConveter.HexStringToByteArray(txtCvntCanLocal.Text).CopyTo(cvnt, 13);
+            cvtConveter.HexStringToByteArray(txtCvntCanMask.Text).CopyTo(cvnt, 17);
+            IPBytes(txtCvntTCPIP.Text).CopyTo(cvnt, 21);
+            int port = Convert.ToInt32(txtCvntTCPPort.Text);
+            cvnt[25] = (byte)(port / 256);
+            cvnt[26] = (byte)(port % 256);
+            IPBytes(txtCvntTCPMask.Text).CopyTo(cvnt, 27);
+            IPBytes(txtCvntTCPGateway.Text).CopyTo(cvnt, 31);
+            cvtConveter.HexStringToByteArray(txtCvntTCPMac.Text).CopyTo(cvnt, 35);
+            return cvnt;
+        }
+
+        private static byte[] IPBytes(string text)
+        {
+            return Array.ConvertAll(text.Split('.'), Convert.ToByte);
         }
 
         private static byte[] Bytes(byte[] data, int start, int count)
@@ -1345,6 +1401,244 @@ namespace PassiveRfid
             strNetIPAddr = txtNetIPAddr.Text;
             tsslNetName.Text = strNetIPAddr + ":" + intNetIPPort.ToString();
         }
+        #endregion
+
+        #region 读卡器命令
+
+        /// <summary>
+        /// 获取基本参数
+        /// </summary>
+        private void btnGetPara_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (blnSerialConnectflag)
+                {
+                    pscSerial.GetParameters(intReadAddress);
+                }
+                else
+                {
+                    atnNetwork.GetParameters(intReadAddress);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 设置基本参数
+        /// </summary>
+        private void btnSetPara_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                byte[] para = GetParaControls();
+                if (blnSerialConnectflag)
+                {
+                    pscSerial.SetParameters(intReadAddress, para);
+                }
+                else
+                {
+                    atnNetwork.SetParameters(intReadAddress, para);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 获取读卡器信息
+        /// </summary>
+        private void btnGetInfor_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (blnSerialConnectflag)
+                {
+                    pscSerial.GetInformation();
+                }
+                else
+                {
+                    atnNetwork.GetInformation();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 设置读卡器地址, 应答成功后由 ShowAddress 改用新地址
+        /// </summary>
+        private void btnSetAddr_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                int address = Convert.ToInt32(txtSetAddr.Text);
+                if (blnSerialConnectflag)
+                {
+                    pscSerial.SetAddress(intReadAddress, address);
+                }
+                else
+                {
+                    atnNetwork.SetAddress(intReadAddress, address);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 主动读卡: 接收读卡器自动发送的标签
+        /// </summary>
+        private void btnActive_Click(object sender, EventArgs e)
+        {
+            ChangeDemoButton(!blnActiveflag, false);
+        }
+
+        /// <summary>
+        /// 被动读卡: 线程定时发送识别命令
+        /// </summary>
+        private void btnPassive_Click(object sender, EventArgs e)
+        {
+            ChangeDemoButton(false, !blnPassiveflag);
+            if (blnPassiveflag)
+            {
+                threobmeZo = new Thread(new ThreadStart(PassiveRead));
+                threobmeZo.IsBackground = true;
+                threobmeZo.Start();
+            }
+        }
+
+        /// <summary>
+        /// 被动读卡线程, blnPassiveflag 清除后结束
+        /// </summary>
+        private void PassiveRead()
+        {
+            while (blnPassiveflag)
+            {
+                try
+                {
+                    bool card6C = rdbReadType6C.Checked;
+                    if (blnSerialConnectflag)
+                    {
+                        if (card6C) pscSerial.Identify6C(intReadAddress);
+                        else pscSerial.Identify6B(intReadAddress);
+                    }
+                    else
+                    {
+                        if (card6C) atnNetwork.Identify6C(intReadAddress);
+                        else atnNetwork.Identify6B(intReadAddress);
+                    }
+                    Thread.Sleep(300);
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// 清除读卡记录
+        /// </summary>
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+            dgvShow.Rows.Clear();
+        }
+
+        /// <summary>
+        /// 获取转换器参数(仅串口)
+        /// </summary>
+        private void btnCvntGet_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                pscSerial.GetConverter();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 设置转换器参数(仅串口)
+        /// </summary>
+        private void btnCvntSet_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                pscSerial.SetConverter(GetCvntControls());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        private void btnGetStandby_Click(object sender, EventArgs e)
+        {
+            ConverterStandby(ConverterGET);
+        }
+
+        private void btnSetStandby_Click(object sender, EventArgs e)
+        {
+            ConverterStandby(ConverterSET);
+        }
+
+        /// <summary>
+        /// 等待转换器: tmrConverter 重复获取或设置, 直到 ShowDataRecived 收到应答并清除标志
+        /// </summary>
+        private void ConverterStandby(int mark)
+        {
+            ConverterIsGetMark = mark;
+            pnlCvntButton.Enabled = false;
+            if (intLanguage == 1)
+            {
+                lblInformation.Text = "Waiting for the converter, please power it on...";
+            }
+            else            // 中文
+            {
+                lblInformation.Text = "正在等待转换器, 请给转换器上电...";
+            }
+            tmrConverter.Enabled = true;
+        }
+
+        private void tmrConverter_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (ConverterIsGetMark == ConverterGET)
+                {
+                    pscSerial.GetConverter();
+                }
+                else if (ConverterIsGetMark == ConverterSET)
+                {
+                    pscSerial.SetConverter(GetCvntControls());
+                }
+            }
+            catch (Exception ex)
+            {
+                tmrConverter.Enabled = false;
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 状态栏时间
+        /// </summary>
+        private void tmrClock_Tick(object sender, EventArgs e)
+        {
+            tsslRealTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
         #endregion
 
     }

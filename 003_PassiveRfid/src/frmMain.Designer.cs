@@ -1262,6 +1262,7 @@ namespace PassiveRfid
             this.btnGetPara.Size = new System.Drawing.Size(120, 25);
             this.btnGetPara.TabIndex = 0;
             this.btnGetPara.UseVisualStyleBackColor = true;
+            this.btnGetPara.Click += new System.EventHandler(this.btnGetPara_Click);
             // 
             // btnSetPara
             // 
@@ -1270,6 +1271,7 @@ namespace PassiveRfid
             this.btnSetPara.Size = new System.Drawing.Size(120, 25);
             this.btnSetPara.TabIndex = 1;
             this.btnSetPara.UseVisualStyleBackColor = true;
+            this.btnSetPara.Click += new System.EventHandler(this.btnSetPara_Click);
             // 
             // btnDefault
             // 
@@ -1645,6 +1647,7 @@ namespace PassiveRfid
             this.btnCvntGet.Size = new System.Drawing.Size(120, 25);
             this.btnCvntGet.TabIndex = 0;
             this.btnCvntGet.UseVisualStyleBackColor = true;
+            this.btnCvntGet.Click += new System.EventHandler(this.btnCvntGet_Click);
             // 
             // btnCvntSet
             // 
@@ -1653,6 +1656,7 @@ namespace PassiveRfid
             this.btnCvntSet.Size = new System.Drawing.Size(120, 25);
             this.btnCvntSet.TabIndex = 1;
             this.btnCvntSet.UseVisualStyleBackColor = true;
+            this.btnCvntSet.Click += new System.EventHandler(this.btnCvntSet_Click);
             // 
             // btnGetStandby
             // 
@@ -1661,6 +1665,7 @@ namespace PassiveRfid
             this.btnGetStandby.Size = new System.Drawing.Size(120, 25);
             this.btnGetStandby.TabIndex = 2;
             this.btnGetStandby.UseVisualStyleBackColor = true;
+            this.btnGetStandby.Click += new System.EventHandler(this.btnGetStandby_Click);
             // 
             // btnSetStandby
             // 
@@ -1669,6 +1674,7 @@ namespace PassiveRfid
             this.btnSetStandby.Size = new System.Drawing.Size(120, 25);
             this.btnSetStandby.TabIndex = 3;
             this.btnSetStandby.UseVisualStyleBackColor = true;
+            this.btnSetStandby.Click += new System.EventHandler(this.btnSetStandby_Click);
             // 
             // btnCvntDefault
             // 
@@ -1754,6 +1760,7 @@ namespace PassiveRfid
             this.btnActive.Size = new System.Drawing.Size(120, 25);
             this.btnActive.TabIndex = 0;
             this.btnActive.UseVisualStyleBackColor = true;
+            this.btnActive.Click += new System.EventHandler(this.btnActive_Click);
             // 
             // btnPassive
             // 
@@ -1762,6 +1769,7 @@ namespace PassiveRfid
             this.btnPassive.Size = new System.Drawing.Size(120, 25);
             this.btnPassive.TabIndex = 1;
             this.btnPassive.UseVisualStyleBackColor = true;
+            this.btnPassive.Click += new System.EventHandler(this.btnPassive_Click);
             // 
             // btnClear
             // 
@@ -1770,6 +1778,7 @@ namespace PassiveRfid
             this.btnClear.Size = new System.Drawing.Size(120, 25);
             this.btnClear.TabIndex = 2;
             this.btnClear.UseVisualStyleBackColor = true;
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // pnlSum
             // 
@@ -1897,6 +1906,7 @@ namespace PassiveRfid
             this.btnSetAddr.Size = new System.Drawing.Size(120, 25);
             this.btnSetAddr.TabIndex = 2;
             this.btnSetAddr.UseVisualStyleBackColor = true;
+            this.btnSetAddr.Click += new System.EventHandler(this.btnSetAddr_Click);
             // 
             // pnlBtnInformation
             // 
@@ -1913,6 +1923,7 @@ namespace PassiveRfid
             this.btnGetInfor.Size = new System.Drawing.Size(120, 25);
             this.btnGetInfor.TabIndex = 0;
             this.btnGetInfor.UseVisualStyleBackColor = true;
+            this.btnGetInfor.Click += new System.EventHandler(this.btnGetInfor_Click);
             // 
             // pnlCard6C
             // 
@@ -2163,11 +2174,14 @@ namespace PassiveRfid
             // 
             // tmrClock
             // 
+            this.tmrClock.Enabled = true;
             this.tmrClock.Interval = 1000;
+            this.tmrClock.Tick += new System.EventHandler(this.tmrClock_Tick);
             // 
             // tmrConverter
             // 
             this.tmrConverter.Interval = 1000;
+            this.tmrConverter.Tick += new System.EventHandler(this.tmrConverter_Tick);
             // 
             // frmMain
             // 

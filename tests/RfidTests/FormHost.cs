@@ -62,6 +62,25 @@ namespace RfidTests
         }
 
         /// <summary>
+        /// Waits until a message box with this text has been shown the given number of times.
+        /// </summary>
+        public bool WaitForMessage(string text, int times = 1)
+        {
+            return WaitFor(() => Messages.Count(m => m == text) >= times);
+        }
+
+        /// <summary>
+        /// A window connected to the reader stand-in over serial or the network, in English.
+        /// </summary>
+        public static FormHost Connected(ReaderProcess reader, bool serial)
+        {
+            FormHost host = new FormHost(Ini(1, serial ? 0 : 1, serial ? reader.SerialPortName() : "COM1", reader.Port));
+            host.Click(serial ? "btnSerialConnect" : "btnNetConnect");
+            Assert.True(host.WaitFor(() => host.Get<ToolStripMenuItem>("tsmiPara").Enabled));
+            return host;
+        }
+
+        /// <summary>
         /// A control (or other member) of the window by its field name.
         /// </summary>
         public T Get<T>(string name)
