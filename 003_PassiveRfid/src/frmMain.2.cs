@@ -1406,25 +1406,33 @@ namespace PassiveRfid
         #region 读卡器命令
 
         /// <summary>
-        /// 获取基本参数
+        /// 向当前读卡器发送命令: 串口打开时用 pscSerial, 否则用 atnNetwork
         /// </summary>
-        private void btnGetPara_Click(object sender, EventArgs e)
+        private void SendCommand(Action<PassiveCom> serial, Action<PassiveAsynNet> network)
         {
             try
             {
                 if (blnSerialConnectflag)
                 {
-                    pscSerial.GetParameters(intReadAddress);
+                    serial(pscSerial);
                 }
                 else
                 {
-                    atnNetwork.GetParameters(intReadAddress);
+                    network(atnNetwork);
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// 获取基本参数
+        /// </summary>
+        private void btnGetPara_Click(object sender, EventArgs e)
+        {
+            SendCommand(c => c.GetParameters(intReadAddress), n => n.GetParameters(intReadAddress));
         }
 
         /// <summary>
@@ -1432,22 +1440,7 @@ namespace PassiveRfid
         /// </summary>
         private void btnSetPara_Click(object sender, EventArgs e)
         {
-            try
-            {
-                byte[] para = GetParaControls();
-                if (blnSerialConnectflag)
-                {
-                    pscSerial.SetParameters(intReadAddress, para);
-                }
-                else
-                {
-                    atnNetwork.SetParameters(intReadAddress, para);
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
+            SendCommand(c => c.SetParameters(intReadAddress, GetParaControls()), n => n.SetParameters(intReadAddress, GetParaControls()));
         }
 
         /// <summary>
@@ -1455,21 +1448,7 @@ namespace PassiveRfid
         /// </summary>
         private void btnGetInfor_Click(object sender, EventArgs e)
         {
-            try
-            {
-                if (blnSerialConnectflag)
-                {
-                    pscSerial.GetInformation();
-                }
-                else
-                {
-                    atnNetwork.GetInformation();
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
+            SendCommand(c => c.GetInformation(), n => n.GetInformation());
         }
 
         /// <summary>
@@ -1477,22 +1456,8 @@ namespace PassiveRfid
         /// </summary>
         private void btnSetAddr_Click(object sender, EventArgs e)
         {
-            try
-            {
-                int address = Convert.ToInt32(txtSetAddr.Text);
-                if (blnSerialConnectflag)
-                {
-                    pscSerial.SetAddress(intReadAddress, address);
-                }
-                else
-                {
-                    atnNetwork.SetAddress(intReadAddress, address);
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
+            SendCommand(c => c.SetAddress(intReadAddress, Convert.ToInt32(txtSetAddr.Text)),
+                n => n.SetAddress(intReadAddress, Convert.ToInt32(txtSetAddr.Text)));
         }
 
         /// <summary>
@@ -1518,11 +1483,11 @@ namespace PassiveRfid
         }
 
         /// <summary>
-        /// 被动读卡线程, blnPassiveflag 清除后结束
+        /// 被动读卡线程, blnPassiveflag 清除或连接断开后结束
         /// </summary>
         private void PassiveRead()
         {
-            while (blnPassiveflag)
+            while (blnPassiveflag && (blnSerialConnectflag || blnNetworkConnectflag))
             {
                 try
                 {
@@ -1537,11 +1502,11 @@ namespace PassiveRfid
                         if (card6C) atnNetwork.Identify6C(intReadAddress);
                         else atnNetwork.Identify6B(intReadAddress);
                     }
-                    Thread.Sleep(300);
                 }
                 catch
                 {
                 }
+                Thread.Sleep(300);
             }
         }
 
