@@ -147,6 +147,22 @@ namespace RfidTests
         }
 
         [Fact]
+        public void AnUnansweredCommandTimesOutOverPassiveAsynNet()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1))
+            {
+                Replies replies = new Replies();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                // Another address gets no answer: after about a second the driver reports rtn 0
+                // with no data.
+                asyn.Identify6C(9);
+                Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                asyn.Close();
+            }
+        }
+
+        [Fact]
         public void WorkModeActiveMakesTheReaderReportTagsUnasked()
         {
             using (ReaderProcess reader = new ReaderProcess("passive", Tag1, Tag2))

@@ -44,6 +44,10 @@ namespace ObmeZo
         private int sendLength = 0;
 
         private int sendCount = 0;
+
+        // SendData starts it and SendInit stops it, so SendTimeOut is called every 50 ms only
+        // while a command is pending.
+        private System.Threading.Timer tmrTimeOut = null;
         #endregion
 
         #region event
@@ -110,6 +114,7 @@ namespace ObmeZo
             receivedDatagram += new TcpCSFramework.NetEvent(Received);
 						connectedServer += new TcpCSFramework.NetEvent(ConnectedServer);
 						disconnectedServer += new TcpCSFramework.NetEvent(DisConnectedServer);
+            tmrTimeOut = new System.Threading.Timer(TimeOutTick);
 		}
 
 				///@param buffer:数据区；
@@ -122,7 +127,18 @@ namespace ObmeZo
             sendMark = mark;
             sendCount = 0;
             sendLength = length;
+            tmrTimeOut.Change(50, 50);
             Send(buffer);
+        }
+
+        private void TimeOutTick(object state)
+        {
+            // An exception thrown on a timer thread ends the process.
+            try
+            {
+                SendTimeOut();
+            }
+            catch { }
         }
 
         private void SendTimeOut()
@@ -142,6 +158,7 @@ namespace ObmeZo
 
         private void SendInit()
         {
+            tmrTimeOut.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             sendCount = 0;
             sendMark = 0;
             // Both buffers are replaced, so any unparsed bytes are dropped after each handled
