@@ -145,7 +145,7 @@ namespace ReaderStub
                 case 0x87:
                     return Frame(Head(0xCC, c1, c2, 0x01));
                 case 0x10:
-                    if (c2 == 0x22) return Frame(new byte[] { 0xCC, 0xFF, 0xFF, 0x10, 0x22, 44 }, converter);
+                    if (c2 == 0x22) return Frame(new byte[] { 0xCC, 0xFF, 0xFF, 0x10, 0x22, (byte)converter.Length }, converter);
                     converter = r.Skip(6).Take(r[5]).ToArray();
                     return Frame(new byte[] { 0xCC, 0xFF, 0xFF, 0x10, 0x00, 0x00 });
             }
