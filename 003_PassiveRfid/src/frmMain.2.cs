@@ -1396,9 +1396,21 @@ namespace PassiveRfid
         /// <param name="e"></param>
         private void txtNetIPAddr_TextChanged(object sender, EventArgs e)
         {
-            // Only the address is stored on each edit. The port field has no handler shown here,
-            // so intNetIPPort changes only from the INI file.
+            // Only the address is stored on each edit; txtNetIPPort_TextChanged stores the port.
             strNetIPAddr = txtNetIPAddr.Text;
+            tsslNetName.Text = strNetIPAddr + ":" + intNetIPPort.ToString();
+        }
+
+        /// <summary>
+        /// 输入IP端口
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void txtNetIPPort_TextChanged(object sender, EventArgs e)
+        {
+            // While the text is not a number (empty while it is retyped) the last port is kept.
+            int port;
+            if (int.TryParse(txtNetIPPort.Text, out port)) intNetIPPort = port;
             tsslNetName.Text = strNetIPAddr + ":" + intNetIPPort.ToString();
         }
         #endregion

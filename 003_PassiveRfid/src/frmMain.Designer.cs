@@ -461,11 +461,13 @@ namespace PassiveRfid
             // tsmiLngChinese
             // 
             this.tsmiLngChinese.Name = "tsmiLngChinese";
+            this.tsmiLngChinese.Text = "中文";
             this.tsmiLngChinese.Click += new System.EventHandler(this.tsmiLngChinese_Click);
             // 
             // tsmiLngEnglish
             // 
             this.tsmiLngEnglish.Name = "tsmiLngEnglish";
+            this.tsmiLngEnglish.Text = "English";
             this.tsmiLngEnglish.Click += new System.EventHandler(this.tsmiLngEnglish_Click);
             // 
             // tsmiComSerial
@@ -679,6 +681,7 @@ namespace PassiveRfid
             this.txtNetIPPort.Name = "txtNetIPPort";
             this.txtNetIPPort.Size = new System.Drawing.Size(100, 21);
             this.txtNetIPPort.TabIndex = 3;
+            this.txtNetIPPort.TextChanged += new System.EventHandler(this.txtNetIPPort_TextChanged);
             // 
             // btnNetConnect
             // 

@@ -24,9 +24,12 @@ namespace RfidTests
                 host.Click("tsmiLngChinese");
                 host.Click("tsmiComSerial");
                 host.Do(() => host.Get<TextBox>("txtNetIPAddr").Text = "127.0.0.3");
+                // While the port field is not a number the last port is kept.
+                host.Do(() => host.Get<TextBox>("txtNetIPPort").Text = "47124");
+                host.Do(() => host.Get<TextBox>("txtNetIPPort").Text = "");
             }
             string ini = File.ReadAllText(FormHost.IniPath);
-            foreach (string line in new[] { "Language=0", "Communication=0", "PortName=/tmp/ttyTEST", "BaudRate=19200", "IP Address=127.0.0.3", "IP Port=47123", "Key=kept" })
+            foreach (string line in new[] { "Language=0", "Communication=0", "PortName=/tmp/ttyTEST", "BaudRate=19200", "IP Address=127.0.0.3", "IP Port=47124", "Key=kept" })
                 Assert.Contains(line, ini);
         }
 
@@ -38,6 +41,7 @@ namespace RfidTests
                 Assert.Equal("连接(&C)", host.Text("btnNetConnect"));
                 host.Click("tsmiLngEnglish");
                 Assert.Equal("Connect(&C)", host.Text("btnNetConnect"));
+                Assert.Equal("中文", host.Text("tsmiLngChinese"));
                 Assert.Equal("&Parameters", host.Text("tsmiPara"));
                 Assert.Equal("DisConnect", host.Text("tsslNetState"));
             }
@@ -74,8 +78,11 @@ namespace RfidTests
         public void NetworkConnectAndDisconnectShowInTheStatusBarAndMenus()
         {
             using (ReaderProcess reader = new ReaderProcess("passive"))
-            using (FormHost host = new FormHost(FormHost.Ini(1, 1, "COM1", reader.Port)))
+            using (FormHost host = new FormHost(FormHost.Ini(1, 1, "COM1", 1)))
             {
+                // The port typed over UserSet.ini's is the one connected to.
+                host.Do(() => host.Get<TextBox>("txtNetIPPort").Text = reader.Port.ToString());
+                Assert.Equal("127.0.0.1:" + reader.Port, host.Text("tsslNetName"));
                 host.Click("btnNetConnect");
                 Assert.True(host.WaitFor(() => host.Get<ToolStripStatusLabel>("tsslNetState").Text == "Connect"));
                 Assert.True(host.Read(() => host.Get<ToolStripMenuItem>("tsmiCard").Enabled && !host.Get<ToolStripMenuItem>("tsmiParaConverter").Available));
