@@ -46,7 +46,7 @@ namespace ObmeZo
         private int sendCount = 0;
 
         // SendData starts it and SendInit stops it, so SendTimeOut is called every 50 ms only
-        // while a command is pending.
+        // while a command is pending, one call at a time as in PassiveNet's worker.
         private System.Threading.Timer tmrTimeOut = null;
         #endregion
 
@@ -127,16 +127,18 @@ namespace ObmeZo
             sendMark = mark;
             sendCount = 0;
             sendLength = length;
-            tmrTimeOut.Change(50, 50);
+            tmrTimeOut.Change(50, System.Threading.Timeout.Infinite);
             Send(buffer);
         }
 
         private void TimeOutTick(object state)
         {
-            // An exception thrown on a timer thread ends the process.
+            // The next tick is set only once this one returns. An exception thrown on a timer
+            // thread ends the process.
             try
             {
                 SendTimeOut();
+                if (sendMark != 0) tmrTimeOut.Change(50, System.Threading.Timeout.Infinite);
             }
             catch { }
         }
