@@ -78,10 +78,6 @@ namespace RfidTests
                 Assert.Equal(Hex(Tag2), reply.Data);
                 net.Identify6C(1);
                 Assert.Equal(Hex(Tag1), replies.Next().Data);
-                // Another address gets no answer: the driver reports rtn 0 with no data.
-                net.Identify6C(9);
-                reply = replies.Next();
-                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
                 net.IsActive = false;
                 net.Close();
             }
@@ -147,16 +143,22 @@ namespace RfidTests
         }
 
         [Fact]
-        public void AnUnansweredCommandTimesOutOverPassiveAsynNet()
+        public void AnUnansweredCommandTimesOutOverBothNetworkDrivers()
         {
             using (ReaderProcess reader = new ReaderProcess("passive", Tag1))
             {
-                Replies replies = new Replies();
-                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
-                // Another address gets no answer: after about a second the driver reports rtn 0
+                // Another address gets no answer: after about a second each driver reports rtn 0
                 // with no data.
-                asyn.Identify6C(9);
+                Replies replies = new Replies();
+                PassiveNet net = ConnectNet(reader, replies);
+                net.Identify6C(9);
                 Reply reply = replies.Next();
+                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                net.IsActive = false;
+                net.Close();
+                PassiveAsynNet asyn = ConnectAsyn(reader, replies);
+                asyn.Identify6C(9);
+                reply = replies.Next();
                 Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
                 asyn.Close();
             }

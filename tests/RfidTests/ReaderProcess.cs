@@ -54,6 +54,9 @@ namespace RfidTests
         public string SerialPortName()
         {
             string link = "/tmp/ttyRFID" + Port;
+            // A socat that was killed leaves its link behind, pointing at a pseudo-terminal that
+            // may since belong to another test.
+            File.Delete(link);
             socat = Run("socat", "pty,raw,echo=0,link=" + link + " tcp:127.0.0.1:" + Port, line => { });
             for (int i = 0; i < 200 && !File.Exists(link); i++) Thread.Sleep(50);
             return link;
