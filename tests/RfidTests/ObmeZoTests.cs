@@ -111,6 +111,15 @@ namespace RfidTests
             return new[] { reply.Cid, reply.Rtn };
         }
 
+        /// <summary>
+        /// A timeout report: rtn 0 and no data, under the command and address that were pending.
+        /// </summary>
+        static void AssertTimedOut(Reply reply, int cid, int address)
+        {
+            Assert.Equal(new[] { cid, 0, address, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+            Assert.Equal("", reply.Data);
+        }
+
         [Fact]
         public void ParametersSetAreTheParametersGot()
         {
@@ -152,14 +161,12 @@ namespace RfidTests
                 Replies replies = new Replies();
                 PassiveNet net = ConnectNet(reader, replies);
                 net.Identify6C(9);
-                Reply reply = replies.Next();
-                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                AssertTimedOut(replies.Next(), Passive.CARD_IDEN_6C, 9);
                 net.IsActive = false;
                 net.Close();
                 PassiveAsynNet asyn = ConnectAsyn(reader, replies);
                 asyn.Identify6C(9);
-                reply = replies.Next();
-                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 9, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
+                AssertTimedOut(replies.Next(), Passive.CARD_IDEN_6C, 9);
                 asyn.Close();
             }
         }
@@ -197,9 +204,7 @@ namespace RfidTests
                 Assert.Equal(Hex(Tag1), replies.Next().Data);
                 com.Identify6C(1);
                 // No answer: after about a second the driver reports rtn 0 with no data.
-                reply = replies.Next();
-                Assert.Equal(new[] { Passive.CARD_IDEN_6C, 0, 1, 0 }, new[] { reply.Cid, reply.Rtn, reply.Address, reply.Len });
-                Assert.Equal("", reply.Data);
+                AssertTimedOut(replies.Next(), Passive.CARD_IDEN_6C, 1);
                 com.Close();
             }
         }
