@@ -1,5 +1,7 @@
+using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using SolvoMex;
 using Xunit;
@@ -88,6 +90,67 @@ namespace RfidTests
             net.IsActive = false;
             net.Close();
             listener.Stop();
+        }
+
+        [Fact]
+        public void RepliesAreParsedAfterAHandlerFails()
+        {
+            using (ReaderProcess reader = new ReaderProcess("active", "0102"))
+            {
+                // The frame whose handler threw is raised again before the next reply, over the
+                // socket and over the asynchronous client, which has no connection handlers here.
+                Replies replies = new Replies();
+                bool thrown = false;
+                ActiveNet.RfidReceivedEventHandler throwOnce = (attribute, address, cid, rtn, len, data) => { if (!thrown) { thrown = true; throw new InvalidOperationException(); } };
+                ActiveNet net = new ActiveNet();
+                net.RfidReceived += throwOnce;
+                net.RfidReceived += replies.Add;
+                net.Connect("127.0.0.1", reader.Port);
+                net.GetAddress();
+                Assert.Equal(0xB3, replies.Next().Cid);
+                net.GetCardNo(1);
+                Assert.Equal(0xB1, replies.Next().Cid);
+                net.Close();
+                thrown = false;
+                ActiveAsynNet asyn = new ActiveAsynNet();
+                asyn.RfidReceived += throwOnce.Invoke;
+                asyn.RfidReceived += replies.Add;
+                asyn.Connect("127.0.0.1", reader.Port);
+                for (int i = 0; i < 100 && !asyn.IsConnected; i++) Thread.Sleep(50);
+                asyn.GetAddress();
+                Assert.Null(replies.Next(300));
+                asyn.GetCardNo(1);
+                Assert.Equal(0xB3, replies.Next().Cid);
+                Assert.Equal(0xB1, replies.Next().Cid);
+                asyn.Close();
+                // A worker stopped by IsActive inside a handler leaves the new one parsing.
+                ManualResetEvent entered = new ManualResetEvent(false);
+                ActiveCom com = new ActiveCom(reader.SerialPortName(), 9600);
+                com.RfidReceived += (attribute, address, cid, rtn, len, data) => { if (!entered.WaitOne(0)) { entered.Set(); Thread.Sleep(5000); } };
+                com.RfidReceived += replies.Add;
+                com.Open();
+                com.GetAddress();
+                Assert.True(entered.WaitOne(5000));
+                com.IsActive = true;
+                com.GetCardNo(1);
+                Assert.Equal(0xB3, replies.Next().Cid);
+                Assert.Equal(0xB1, replies.Next().Cid);
+                com.Close();
+            }
+        }
+
+        [Fact]
+        public void ACommandThatCannotBeSentFailsAndClosingEndsThePolling()
+        {
+            ActiveNet net = new ActiveNet();
+            Assert.Equal(Active.FAIL, net.GetCardNo(1));
+            Thread polling = (Thread)typeof(ActiveNet).GetField("ThreadA", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
+            net.Close();
+            Assert.True(polling.Join(2000));
+            Assert.Equal(Active.FAIL, new ActiveAsynNet().GetCardNo(1));
+            ActiveCom com = new ActiveCom("/tmp/ttyRFIDnone", 9600);
+            Assert.Equal(Active.FAIL, com.GetCardNo(1));
+            com.IsActive = false;
         }
 
         [Fact]

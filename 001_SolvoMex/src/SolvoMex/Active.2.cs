@@ -45,13 +45,15 @@ namespace SolvoMex
         public byte[] SetCard(int address, byte[] card, byte[] para)
         {
             byte[] outBuffer, par;
+            // Each byte but the last card byte is followed by 0xFF, and the parameters follow the
+            // last card byte.
             if (para == null)
             {
-                par = new byte[card.Length];
+                par = new byte[card.Length * 2 - 1];
             }
             else
             {
-                par = new byte[card.Length + para.Length * 2];
+                par = new byte[card.Length * 2 - 1 + para.Length * 2];
             }
             for (int i = 0; i < card.Length - 1; i++)
             {
@@ -63,8 +65,8 @@ namespace SolvoMex
             {
                 for (int i = 0; i < para.Length; i++)
                 {
-                    par[card.Length * 2 + (i - 1) * 2] = para[i];
-                    par[card.Length * 2 + (i - 1) * 2 + 1] = (byte)0xFF;
+                    par[card.Length * 2 - 1 + i * 2] = para[i];
+                    par[card.Length * 2 + i * 2] = (byte)0xFF;
                 }
             }
             outBuffer = SetServerCommand(address, (byte)0xB1, (byte)0xAE, par);
@@ -224,7 +226,7 @@ namespace SolvoMex
             buffer[3] = (byte)0xFF;
             buffer[4] = (byte)0xC1;
             buffer[5] = (byte)0x02;
-            buffer[6] = (byte)0x00;
+            buffer[6] = para;
             buffer[7] = (byte)Checksum(buffer, 0, 7);
             return buffer;
         }
@@ -293,7 +295,7 @@ namespace SolvoMex
             for (index = 0; index < data.Length; index++)
             {
                 sb.Append(string.Format("{0:X2}", data[index]));
-                sb2 = sb.Insert(3 + index * 3, " ");
+                sb2 = sb.Insert(2 + index * 3, " ");
             }
             sb.Length = sb.Length - 1;
             return sb.ToString().ToUpper();//大写

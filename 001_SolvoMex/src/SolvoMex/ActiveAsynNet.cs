@@ -25,9 +25,9 @@ namespace SolvoMex
       public delegate void RfidReceivedEventHandler(string attribute,int address,int cid,int rtn,int len,string data);
 	  public delegate void RfidConnectedHandler(object sender, EventArgs e);
 	  public delegate void RfidDisConnectedHandler(object sender, EventArgs e);
-      public event RfidReceivedEventHandler RfidReceived;
-	  public event RfidConnectedHandler RfidConnected;
-	  public event RfidDisConnectedHandler RfidDisConnected;
+      public event RfidReceivedEventHandler RfidReceived = delegate { };
+	  public event RfidConnectedHandler RfidConnected = delegate { };
+	  public event RfidDisConnectedHandler RfidDisConnected = delegate { };
       /// <summary>
       /// Incoming bytes collect here and move to mngBuffer only while no parse is running.
       /// </summary>
@@ -58,12 +58,10 @@ namespace SolvoMex
 	  public void ConnectedServer(object sender,NetEventArgs e)
 	  {
 		  strAttribute = this.IPEndPoint.Address.ToString();
-		  // Throws NullReferenceException if no one subscribes to RfidConnected.
 		  RfidConnected(sender,e);
 	  }
 	  public void DisConnectedServer(object sender,NetEventArgs e)
 	  {
-		  // Throws NullReferenceException if no one subscribes to RfidDisConnected.
 		  RfidDisConnected(sender,e);
 	  }
 
@@ -74,7 +72,8 @@ namespace SolvoMex
       {
          try
          {
-            // Exceptions from Send are caught, so callers never see a send failure.
+            // Exceptions from Send are caught and returned as false, which the commands report as
+            // FAIL.
             this.Send(buffer);
             return true;
          }
@@ -98,8 +97,7 @@ namespace SolvoMex
          try
          {
             // The count test is always true, so the only real gate is blnManageflag. Exceptions,
-            // including a missing RfidReceived subscriber, are swallowed, so that frame stays in
-            // mngBuffer.
+            // such as one from a subscriber, are swallowed, so that frame stays in mngBuffer.
             if(rcvBuffer.Count>=0 && !blnManageflag)
             {
                for(int i=0;i<rcvBuffer.Count;i++)
@@ -107,7 +105,7 @@ namespace SolvoMex
                   mngBuffer.Add((byte)rcvBuffer[i]);
                }
                rcvBuffer = new ArrayList();
-               InputManage();
+               try{InputManage();}finally{blnManageflag = false;}
             }
          }catch{}
       }
@@ -152,8 +150,7 @@ namespace SolvoMex
             // Removes the frame whether or not it passed the checksum.
             mngBuffer.RemoveRange(0,buffer.Length);
          }
-         // When an exception leaves InputManage, the catch in InputReceived skips this reset, so
-         // later datagrams only pile up in rcvBuffer.
+         // When an exception leaves InputManage, the finally in InputReceived clears the flag.
          blnManageflag = false;
       }
       #region Command Interface
@@ -165,9 +162,9 @@ namespace SolvoMex
       {
          try
          {
-            // The result of SendData is ignored, so every command method returns SUCCEED once its
-            // frame is built.
-            SendData(atv.GetInformation(),Active.PUB_ADDRESS,Active.INFOR_GET);
+            // A send that fails returns FAIL, as a thrown exception does. The same holds for
+            // every command below.
+            if(!SendData(atv.GetInformation(),Active.PUB_ADDRESS,Active.INFOR_GET)) return Active.FAIL;
          }
          catch
          {
@@ -182,7 +179,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetCardNo(address),address,Active.CARD_GET);
+            if(!SendData(atv.GetCardNo(address),address,Active.CARD_GET)) return Active.FAIL;
          }
          catch
          {
@@ -197,7 +194,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetMultCardNo(address,count),address,Active.CARD_MULT_GET);
+            if(!SendData(atv.GetMultCardNo(address,count),address,Active.CARD_MULT_GET)) return Active.FAIL;
          }
          catch
          {
@@ -212,7 +209,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.SetCard(address,card,para),address,Active.PARA_CARD_SET);
+			  if(!SendData(atv.SetCard(address,card,para),address,Active.PARA_CARD_SET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -227,7 +224,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.GetCard(address),address,Active.PARA_CARD_GET);
+			  if(!SendData(atv.GetCard(address),address,Active.PARA_CARD_GET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -242,7 +239,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetParameters(address),address,Active.PARA_BASIC_GET);
+            if(!SendData(atv.GetParameters(address),address,Active.PARA_BASIC_GET)) return Active.FAIL;
          }
          catch
          {
@@ -257,7 +254,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetParameters(address,para),address,Active.PARA_BASIC_SET);
+            if(!SendData(atv.SetParameters(address,para),address,Active.PARA_BASIC_SET)) return Active.FAIL;
          }
          catch
          {
@@ -272,7 +269,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.GetSenior(address),address,Active.PARA_SENIOR_GET);
+			  if(!SendData(atv.GetSenior(address),address,Active.PARA_SENIOR_GET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -287,7 +284,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.SetSenior(address,para),address,Active.PARA_SENIOR_SET);
+			  if(!SendData(atv.SetSenior(address,para),address,Active.PARA_SENIOR_SET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -302,7 +299,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetCanbus(address),address,Active.PARA_CAN_GET);
+            if(!SendData(atv.GetCanbus(address),address,Active.PARA_CAN_GET)) return Active.FAIL;
          }
          catch
          {
@@ -317,7 +314,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetCanbus(address,para),address,Active.PARA_CAN_SET);
+            if(!SendData(atv.SetCanbus(address,para),address,Active.PARA_CAN_SET)) return Active.FAIL;
          }
          catch
          {
@@ -332,7 +329,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetTcpip(address),address,Active.PARA_TCP_GET);
+            if(!SendData(atv.GetTcpip(address),address,Active.PARA_TCP_GET)) return Active.FAIL;
          }
          catch
          {
@@ -347,7 +344,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetTcpip(address,para),address,Active.PARA_TCP_SET);
+            if(!SendData(atv.SetTcpip(address,para),address,Active.PARA_TCP_SET)) return Active.FAIL;
          }
          catch
          {
@@ -362,7 +359,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetSyris(address),address,Active.PARA_SYRIS_GET);
+            if(!SendData(atv.GetSyris(address),address,Active.PARA_SYRIS_GET)) return Active.FAIL;
          }
          catch
          {
@@ -377,7 +374,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetSyris(address,para),address,Active.PARA_SYRIS_SET);
+            if(!SendData(atv.SetSyris(address,para),address,Active.PARA_SYRIS_SET)) return Active.FAIL;
          }
          catch
          {
@@ -392,7 +389,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetAddress(),Active.PUB_ADDRESS,Active.ADDR_GET);
+            if(!SendData(atv.GetAddress(),Active.PUB_ADDRESS,Active.ADDR_GET)) return Active.FAIL;
          }
          catch
          {
@@ -409,7 +406,7 @@ namespace SolvoMex
          {
             // The frame is a 0xB3 set-address frame; the command passed here is not put in the
             // frame.
-            SendData(atv.SetAddress(address,para),address,Active.PARA_CNV_GET);
+            if(!SendData(atv.SetAddress(address,para),address,Active.PARA_CNV_GET)) return Active.FAIL;
          }
          catch
          {
@@ -424,7 +421,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetRemoteAlarm(address, para), address, Active.REMOTE_ALARM_SET);
+            if(!SendData(atv.SetRemoteAlarm(address, para), address, Active.REMOTE_ALARM_SET)) return Active.FAIL;
          }
          catch
          {

@@ -33,6 +33,8 @@ namespace SolvoMex
         private Boolean blnManageflag = false;
         //指示可否向接收缓冲区中写数据
         private Boolean blnCanAddBuffflag = false;
+        //接收缓冲区的锁: 接收事件追加数据与线程转存数据不会同时进行
+        private object rcvLock = new object();
 
         #endregion
         
@@ -128,8 +130,11 @@ namespace SolvoMex
                 // Reads whatever is available, up to 2048 bytes. A read error drops that chunk,
                 // and the flag is still cleared afterwards.
                 int intCount = Read(buffer, 0, buffer.Length);
-                for (int i = 0; i < intCount; i++)
-                    rcvBuffer.Add(buffer[i]);
+                lock (rcvLock)
+                {
+                    for (int i = 0; i < intCount; i++)
+                        rcvBuffer.Add(buffer[i]);
+                }
             }
             catch
             {
@@ -173,7 +178,8 @@ namespace SolvoMex
         private void ThreadProc()
         {
             // Polls every 50 ms. The flags keep it from moving data while the receive handler is
-            // appending or while a parse is already running.
+            // appending or while a parse is already running; rcvLock makes the copy and the
+            // replacement of rcvBuffer one step, so no byte appended meanwhile is lost.
             while (true)
             {
                 try
@@ -181,15 +187,19 @@ namespace SolvoMex
                     //如果buffers中存在数据并且无论是否可以写数据转存标志则执行
                     if (rcvBuffer.Count >= 1 && !blnManageflag && !blnCanAddBuffflag)
                     {
-                        for (int x = 0; x < rcvBuffer.Count; x++)
+                        lock (rcvLock)
                         {
-                            //copy数据进备用数据区
-                            if (rcvBuffer[x] != null)
-                                mngBuffer.Add((byte)rcvBuffer[x]);
+                            for (int x = 0; x < rcvBuffer.Count; x++)
+                            {
+                                //copy数据进备用数据区
+                                if (rcvBuffer[x] != null)
+                                    mngBuffer.Add((byte)rcvBuffer[x]);
+                            }
+                            // Replaces the list instead of clearing it.
+                            rcvBuffer = new ArrayList();
                         }
-                        // Replaces the list instead of clearing it.
-                        rcvBuffer = new ArrayList();
-                        InputManage();
+                        // A handler that throws, or an abort by IsActive, still clears the flag.
+                        try { InputManage(); } finally { blnManageflag = false; }
                     }
 
                     Thread.Sleep(50);
@@ -260,7 +270,7 @@ namespace SolvoMex
         /// </summary>
         public int GetInformation()
         {
-            try { SendData(atv.GetInformation(), 65535, 45090); }
+            try { if (!SendData(atv.GetInformation(), 65535, 45090)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -269,7 +279,7 @@ namespace SolvoMex
         /// </summary>
         public int GetCardNo(int address)
         {
-            try { SendData(atv.GetCardNo(address), address, 0xB122); }
+            try { if (!SendData(atv.GetCardNo(address), address, 0xB122)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -278,7 +288,7 @@ namespace SolvoMex
         /// </summary>
         public int GetMultCardNo(int address, int count)
         {
-            try { SendData(atv.GetMultCardNo(address, count), address, 0xB222); }
+            try { if (!SendData(atv.GetMultCardNo(address, count), address, 0xB222)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -287,13 +297,13 @@ namespace SolvoMex
         /// </summary>
         public int SetCard(int address, byte[] card, byte[] para)
         {
-            try { SendData(atv.SetCard(address, card, para), address, 0xB121); }
+            try { if (!SendData(atv.SetCard(address, card, para), address, 0xB121)) return 1; }
             catch { return 1; }
             return 0;
         }
         public int GetCard(int address)
         {
-            try { SendData(atv.GetCard(address), address, 0xB422); }
+            try { if (!SendData(atv.GetCard(address), address, 0xB422)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -302,7 +312,7 @@ namespace SolvoMex
         /// </summary>
         public int GetParameters(int address)
         {
-            try { SendData(atv.GetParameters(address), address, 0x8022); }
+            try { if (!SendData(atv.GetParameters(address), address, 0x8022)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -311,7 +321,7 @@ namespace SolvoMex
         /// </summary>
         public int SetParameters(int address, byte[] para)
         {
-            try { SendData(atv.SetParameters(address, para), address, 0x8021); }
+            try { if (!SendData(atv.SetParameters(address, para), address, 0x8021)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -320,7 +330,7 @@ namespace SolvoMex
         /// </summary>
         public int GetSenior(int address)
         {
-            try { SendData(atv.GetSenior(address), address, 0xB522); }
+            try { if (!SendData(atv.GetSenior(address), address, 0xB522)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -329,7 +339,7 @@ namespace SolvoMex
         /// </summary>
         public int SetSenior(int address, byte[] para)
         {
-            try { SendData(atv.SetSenior(address, para), address, 0xB521); }
+            try { if (!SendData(atv.SetSenior(address, para), address, 0xB521)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -338,7 +348,7 @@ namespace SolvoMex
         /// </summary>
         public int GetCanbus(int address)
         {
-            try { SendData(atv.GetCanbus(address), address, 0xB822); }
+            try { if (!SendData(atv.GetCanbus(address), address, 0xB822)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -347,7 +357,7 @@ namespace SolvoMex
         /// </summary>
         public int SetCanbus(int address, byte[] para)
         {
-            try { SendData(atv.SetCanbus(address, para), address, 0xB821); }
+            try { if (!SendData(atv.SetCanbus(address, para), address, 0xB821)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -356,7 +366,7 @@ namespace SolvoMex
         /// </summary>
         public int GetTcpip(int address)
         {
-            try { SendData(atv.GetTcpip(address), address, 0xB922); }
+            try { if (!SendData(atv.GetTcpip(address), address, 0xB922)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -365,7 +375,7 @@ namespace SolvoMex
         /// </summary>
         public int SetTcpip(int address, byte[] para)
         {
-            try { SendData(atv.SetTcpip(address, para), address, 0xB921); }
+            try { if (!SendData(atv.SetTcpip(address, para), address, 0xB921)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -374,7 +384,7 @@ namespace SolvoMex
         /// </summary>
         public int GetSyris(int address)
         {
-            try { SendData(atv.GetSyris(address), address, 0xBA22); }
+            try { if (!SendData(atv.GetSyris(address), address, 0xBA22)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -383,7 +393,7 @@ namespace SolvoMex
         /// </summary>
         public int SetSyris(int address, byte[] para)
         {
-            try { SendData(atv.SetSyris(address, para), address, 0xBA21); }
+            try { if (!SendData(atv.SetSyris(address, para), address, 0xBA21)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -392,7 +402,7 @@ namespace SolvoMex
         /// </summary>
         public int GetAddress()
         {
-            try { SendData(atv.GetAddress(), 65535, 0xB322); }
+            try { if (!SendData(atv.GetAddress(), 65535, 0xB322)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -401,7 +411,7 @@ namespace SolvoMex
         /// </summary>
         public int SetAddress(int address, int para)
         {
-            try { SendData(atv.SetAddress(address, para), address, 0x1022); }
+            try { if (!SendData(atv.SetAddress(address, para), address, 0x1022)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -410,7 +420,7 @@ namespace SolvoMex
         /// </summary>
         public int GetConverter()
         {
-            try { SendData(atv.GetConverter(), 65535, 0x1022); }
+            try { if (!SendData(atv.GetConverter(), 65535, 0x1022)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -419,7 +429,7 @@ namespace SolvoMex
         /// </summary>
         public int SetConverter(byte[] para)
         {
-            try { SendData(atv.SetConverter(para), 65535, 0x1021); }
+            try { if (!SendData(atv.SetConverter(para), 65535, 0x1021)) return 1; }
             catch { return 1; }
             return 0;
         }
@@ -428,7 +438,7 @@ namespace SolvoMex
         /// </summary>
         public int SetRemoteAlarm(int address, byte para)
         {
-            try { SendData(atv.SetRemoteAlarm(address, para), address, 0xC021); }
+            try { if (!SendData(atv.SetRemoteAlarm(address, para), address, 0xC021)) return 1; }
             catch { return 1; }
             return 0;
         }

@@ -28,7 +28,7 @@ namespace SolvoMex
       /// <summary>
       /// Adoptted for receiving input data.
       /// </summary>
-      public event RfidReceivedEventHandler RfidReceived;
+      public event RfidReceivedEventHandler RfidReceived = delegate { };
 
       /// <summary>
       /// Filled by the receive thread with raw bytes. It is moved into mngBuffer only while no
@@ -77,8 +77,8 @@ namespace SolvoMex
       {
          try
          {
-            // Returns false before sending when not connected. The command methods ignore this
-            // result and still report SUCCEED.
+            // Returns false before sending when not connected; the command methods then return
+            // FAIL.
             if(!this.Connected) return false;
             this.Send(buffer,buffer.Length,SocketFlags.None);
             return true;
@@ -133,8 +133,8 @@ namespace SolvoMex
 		}
       private void ThreadProc()
       {
-         // Loops until aborted. Any exception, including a missing connection, is dropped and the
-         // loop goes on.
+         // Loops until aborted or the socket is closed. Any other exception, including a missing
+         // connection, is dropped and the loop goes on after the same pause.
          while(true)
          {
             try
@@ -155,8 +155,13 @@ namespace SolvoMex
                // Polls about every 50 ms; replies are delivered on this background thread.
                Thread.Sleep(50);
             }
+            catch(ObjectDisposedException)
+            {
+               return;
+            }
             catch
             {
+               Thread.Sleep(50);
             }
          }
       }
@@ -173,7 +178,8 @@ namespace SolvoMex
                mngBuffer.Add((byte)rcvBuffer[i]);
             }
             rcvBuffer = new ArrayList();
-            InputManage();
+            // A handler that throws, or an abort by IsActive, still clears the flag.
+            try{InputManage();}finally{blnManageflag = false;}
          }
       }
 
@@ -209,8 +215,8 @@ namespace SolvoMex
                   buffer1[i] = buffer[Active.LEN-1+i];
                }
                // Address is rebuilt low byte first; cid and rtn are the two command bytes, and
-               // data is the payload as spaced hex. With no subscriber this throws inside the
-               // thread and the frame stays for the next poll.
+               // data is the payload as spaced hex. A subscriber that throws leaves the frame for
+               // the next poll.
                RfidReceived(strAttribute,Convert.ToInt32(buffer[1]+buffer[2]*256),Convert.ToInt32(buffer[3]),Convert.ToInt32(buffer[4]),Convert.ToInt32(buffer[5]),atv.ByteArrayToHexString(buffer1));
             }
             // Removes the frame whether or not it passed the checksum.
@@ -227,9 +233,9 @@ namespace SolvoMex
       {
          try
          {
-            // SendData returns false instead of throwing, so the caller still gets SUCCEED on a
-            // failed send. The same holds for every command below.
-            SendData(atv.GetInformation(),Active.PUB_ADDRESS,Active.INFOR_GET);
+            // A send that fails returns FAIL, as a thrown exception does. The same holds for
+            // every command below.
+            if(!SendData(atv.GetInformation(),Active.PUB_ADDRESS,Active.INFOR_GET)) return Active.FAIL;
          }
          catch
          {
@@ -244,7 +250,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetCardNo(address),address,Active.CARD_GET);
+            if(!SendData(atv.GetCardNo(address),address,Active.CARD_GET)) return Active.FAIL;
          }
          catch
          {
@@ -259,7 +265,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetMultCardNo(address,count),address,Active.CARD_MULT_GET);
+            if(!SendData(atv.GetMultCardNo(address,count),address,Active.CARD_MULT_GET)) return Active.FAIL;
          }
          catch
          {
@@ -274,7 +280,7 @@ namespace SolvoMex
 		{
 			try
 			{
-				SendData(atv.SetCard(address,card,para),address,Active.PARA_CARD_SET);
+				if(!SendData(atv.SetCard(address,card,para),address,Active.PARA_CARD_SET)) return Active.FAIL;
 			}
 			catch
 			{
@@ -289,7 +295,7 @@ namespace SolvoMex
 		{
 			try
 			{
-				SendData(atv.GetCard(address),address,Active.PARA_CARD_GET);
+				if(!SendData(atv.GetCard(address),address,Active.PARA_CARD_GET)) return Active.FAIL;
 			}
 			catch
 			{
@@ -304,7 +310,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetParameters(address),address,Active.PARA_BASIC_GET);
+            if(!SendData(atv.GetParameters(address),address,Active.PARA_BASIC_GET)) return Active.FAIL;
          }
          catch
          {
@@ -319,7 +325,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetParameters(address,para),address,Active.PARA_BASIC_SET);
+            if(!SendData(atv.SetParameters(address,para),address,Active.PARA_BASIC_SET)) return Active.FAIL;
          }
          catch
          {
@@ -334,7 +340,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.GetSenior(address),address,Active.PARA_SENIOR_GET);
+			  if(!SendData(atv.GetSenior(address),address,Active.PARA_SENIOR_GET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -349,7 +355,7 @@ namespace SolvoMex
 	  {
 		  try
 		  {
-			  SendData(atv.SetSenior(address,para),address,Active.PARA_SENIOR_SET);
+			  if(!SendData(atv.SetSenior(address,para),address,Active.PARA_SENIOR_SET)) return Active.FAIL;
 		  }
 		  catch
 		  {
@@ -364,7 +370,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetCanbus(address),address,Active.PARA_CAN_GET);
+            if(!SendData(atv.GetCanbus(address),address,Active.PARA_CAN_GET)) return Active.FAIL;
          }
          catch
          {
@@ -379,7 +385,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetCanbus(address,para),address,Active.PARA_CAN_SET);
+            if(!SendData(atv.SetCanbus(address,para),address,Active.PARA_CAN_SET)) return Active.FAIL;
          }
          catch
          {
@@ -394,7 +400,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetTcpip(address),address,Active.PARA_TCP_GET);
+            if(!SendData(atv.GetTcpip(address),address,Active.PARA_TCP_GET)) return Active.FAIL;
          }
          catch
          {
@@ -409,7 +415,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetTcpip(address,para),address,Active.PARA_TCP_SET);
+            if(!SendData(atv.SetTcpip(address,para),address,Active.PARA_TCP_SET)) return Active.FAIL;
          }
          catch
          {
@@ -424,7 +430,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetSyris(address),address,Active.PARA_SYRIS_GET);
+            if(!SendData(atv.GetSyris(address),address,Active.PARA_SYRIS_GET)) return Active.FAIL;
          }
          catch
          {
@@ -439,7 +445,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetSyris(address,para),address,Active.PARA_SYRIS_SET);
+            if(!SendData(atv.SetSyris(address,para),address,Active.PARA_SYRIS_SET)) return Active.FAIL;
          }
          catch
          {
@@ -454,7 +460,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.GetAddress(),Active.PUB_ADDRESS,Active.ADDR_GET);
+            if(!SendData(atv.GetAddress(),Active.PUB_ADDRESS,Active.ADDR_GET)) return Active.FAIL;
          }
          catch
          {
@@ -471,7 +477,7 @@ namespace SolvoMex
          {
             // The frame is a 0xB3 set-address frame; the command passed here is not put in the
             // frame.
-            SendData(atv.SetAddress(address,para),address,Active.PARA_CNV_GET);
+            if(!SendData(atv.SetAddress(address,para),address,Active.PARA_CNV_GET)) return Active.FAIL;
          }
          catch
          {
@@ -486,7 +492,7 @@ namespace SolvoMex
       {
          try
          {
-            SendData(atv.SetRemoteAlarm(address, para), address, Active.REMOTE_ALARM_SET);
+            if(!SendData(atv.SetRemoteAlarm(address, para), address, Active.REMOTE_ALARM_SET)) return Active.FAIL;
          }
          catch
          {
