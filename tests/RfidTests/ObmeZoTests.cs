@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Threading;
 using ObmeZo;
 using Xunit;
@@ -42,6 +44,30 @@ namespace RfidTests
             com.RfidReceived += replies.Add;
             com.Open();
             return com;
+        }
+
+        /// <summary>
+        /// Runs the commands through PassiveNet, PassiveAsynNet and PassiveCom in turn, each joined
+        /// to the port with these handlers and with none for RfidConnected or RfidDisConnected.
+        /// </summary>
+        static void WithEachDriver(ReaderProcess reader, int port, Action<dynamic> commands, params Action<string, int, int, int, int, string>[] handlers)
+        {
+            PassiveNet net = new PassiveNet();
+            foreach (var handler in handlers) net.RfidReceived += handler.Invoke;
+            net.Connect("127.0.0.1", port);
+            commands(net);
+            net.Close();
+            PassiveAsynNet asyn = new PassiveAsynNet();
+            foreach (var handler in handlers) asyn.RfidReceived += handler.Invoke;
+            asyn.Connect("127.0.0.1", port);
+            for (int i = 0; i < 100 && !asyn.isconnected; i++) Thread.Sleep(50);
+            commands(asyn);
+            asyn.Close();
+            PassiveCom com = new PassiveCom(reader.SerialPortName(port), 9600);
+            foreach (var handler in handlers) com.RfidReceived += handler.Invoke;
+            com.Open();
+            commands(com);
+            com.Close();
         }
 
         [Fact]
@@ -169,6 +195,77 @@ namespace RfidTests
                 AssertTimedOut(replies.Next(), Passive.CARD_IDEN_6C, 9);
                 asyn.Close();
             }
+        }
+
+        [Fact]
+        public void RepliesInPartsAfterAStrayByteReachEachDriver()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive", Tag1))
+            using (SplittingRelay relay = new SplittingRelay(reader.Port))
+            {
+                Replies replies = new Replies();
+                WithEachDriver(reader, relay.Port, driver =>
+                {
+                    driver.GetInformation();
+                    Assert.StartsWith("0A 20 20 ", replies.Next().Data);
+                    driver.Write6C(1, 3, 0, 4, new byte[] { 0x11, 0x22, 0x33, 0x44 });
+                    Assert.Equal(new[] { Passive.CARD_SET_6C, Passive.SUCCEED }, Cid(replies.Next()));
+                    driver.Read6C(1, 3, 0, 4);
+                    Assert.Equal("11 22 33 44 ", replies.Next().Data);
+                    driver.GetParameters(1);
+                    Assert.Equal(21, replies.Next().Len);
+                    if (driver is PassiveCom)
+                    {
+                        driver.GetConverter();
+                        Assert.Equal(44, replies.Next().Len);
+                    }
+                }, replies.Add);
+            }
+        }
+
+        [Fact]
+        public void RepliesAreParsedAfterAHandlerThrows()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                Replies replies = new Replies();
+                bool thrown = false;
+                WithEachDriver(reader, reader.Port, driver =>
+                {
+                    thrown = false;
+                    driver.SetGPO(1, 2, 1);
+                    // The reply whose handler threw is raised again or times out.
+                    while (replies.Next(1500) != null) { }
+                    driver.GetParameters(1);
+                    Assert.Equal(new[] { Passive.PARA_GET, Passive.SUCCEED }, Cid(replies.Next()));
+                }, (attribute, address, cid, rtn, len, data) => { if (!thrown) { thrown = true; throw new InvalidOperationException(); } }, replies.Add);
+            }
+        }
+
+        [Fact]
+        public void ACommandSentWhileTheLastReplyIsHandledGetsItsOwnReply()
+        {
+            using (ReaderProcess reader = new ReaderProcess("passive"))
+            {
+                // Each reply is handled for 300 ms after Add, and the next command goes meanwhile.
+                Replies replies = new Replies();
+                WithEachDriver(reader, reader.Port, driver =>
+                {
+                    driver.SetGPO(1, 2, 1);
+                    Assert.Equal(Passive.GPO_SET, replies.Next().Cid);
+                    driver.GetParameters(1);
+                    Assert.Equal(new[] { Passive.PARA_GET, Passive.SUCCEED }, Cid(replies.Next()));
+                }, replies.Add, (attribute, address, cid, rtn, len, data) => Thread.Sleep(300));
+            }
+        }
+
+        [Fact]
+        public void ClosingPassiveNetEndsItsReceiveThread()
+        {
+            PassiveNet net = new PassiveNet();
+            Thread receiving = (Thread)typeof(PassiveNet).GetField("ThreadA", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
+            net.Close();
+            Assert.True(receiving.Join(2000));
         }
 
         [Fact]

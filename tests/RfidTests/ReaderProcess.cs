@@ -53,11 +53,19 @@ namespace RfidTests
         /// </summary>
         public string SerialPortName()
         {
-            string link = "/tmp/ttyRFID" + Port;
+            return SerialPortName(Port);
+        }
+
+        /// <summary>
+        /// A pseudo-terminal linked to another TCP port, such as a relay in front of the stand-in.
+        /// </summary>
+        public string SerialPortName(int port)
+        {
+            string link = "/tmp/ttyRFID" + port;
             // A socat that was killed leaves its link behind, pointing at a pseudo-terminal that
             // may since belong to another test.
             File.Delete(link);
-            socat = Run("socat", "pty,raw,echo=0,link=" + link + " tcp:127.0.0.1:" + Port, line => { });
+            socat = Run("socat", "pty,raw,echo=0,link=" + link + " tcp:127.0.0.1:" + port, line => { });
             for (int i = 0; i < 200 && !File.Exists(link); i++) Thread.Sleep(50);
             return link;
         }
@@ -75,6 +83,67 @@ namespace RfidTests
         {
             if (socat != null && !socat.HasExited) socat.Kill();
             Stop();
+        }
+    }
+
+    /// <summary>
+    /// Relays the stand-in one connection at a time and sends each chunk of its replies after a
+    /// stray byte, with the last byte 200 ms later, as a reader's reply may come over a slow link.
+    /// </summary>
+    sealed class SplittingRelay : IDisposable
+    {
+        public readonly int Port;
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+        public SplittingRelay(int readerPort)
+        {
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Thread relay = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        Socket client = listener.AcceptSocket();
+                        Socket reader = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                        reader.Connect(IPAddress.Loopback, readerPort);
+                        new Thread(() => Pump(client, reader, false)) { IsBackground = true }.Start();
+                        Pump(reader, client, true);
+                    }
+                }
+                catch { }
+            });
+            relay.IsBackground = true;
+            relay.Start();
+        }
+
+        static void Pump(Socket from, Socket to, bool split)
+        {
+            byte[] buffer = new byte[2048];
+            try
+            {
+                int n;
+                while ((n = from.Receive(buffer)) > 0)
+                {
+                    if (split)
+                    {
+                        to.Send(new byte[] { 0x00 });
+                        to.Send(buffer, n - 1, SocketFlags.None);
+                        Thread.Sleep(200);
+                        to.Send(buffer, n - 1, 1, SocketFlags.None);
+                    }
+                    else to.Send(buffer, n, SocketFlags.None);
+                }
+            }
+            catch { }
+            from.Close();
+            to.Close();
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
         }
     }
 

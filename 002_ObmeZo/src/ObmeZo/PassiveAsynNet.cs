@@ -21,11 +21,11 @@ namespace ObmeZo
 
         public delegate void RfidReceivedEventHandler(String attribute, int  address, int cid, int rtn, int len, String data);
 
-        private RfidConnectedHandler rfidConnected = null;
+        private RfidConnectedHandler rfidConnected = delegate { };
 
-				private RfidDisConnectedHandler rfidDisConnected = null;
+				private RfidDisConnectedHandler rfidDisConnected = delegate { };
 
-        private RfidReceivedEventHandler rfidReceived = null;
+        private RfidReceivedEventHandler rfidReceived = delegate { };
 
         private Passive psv = new Passive();
 
@@ -48,6 +48,10 @@ namespace ObmeZo
         // SendData starts it and SendInit stops it, so SendTimeOut is called every 50 ms only
         // while a command is pending, one call at a time as in PassiveNet's worker.
         private System.Threading.Timer tmrTimeOut = null;
+
+        // Held while a command is recorded and sent and while a datagram is parsed or a timeout
+        // counted, so a command sent meanwhile is recorded after that pass's SendInit.
+        private object sendLock = new object();
         #endregion
 
         #region event
@@ -66,7 +70,7 @@ namespace ObmeZo
 
         /// <summary>
         /// The remote address is stored as the attribute passed with every later RfidReceived
-        /// event. Raising rfidConnected with no subscriber throws.
+        /// event.
         /// </summary>
         public void  ConnectedServer(object sender 
 														, TcpCSFramework.NetEventArgs e)
@@ -123,12 +127,15 @@ namespace ObmeZo
         {
             // The pending command is recorded before Send so that a reply arriving at once is
             // parsed against it. Unlike the serial class, no input is discarded first.
-            sendAddress = address;
-            sendMark = mark;
-            sendCount = 0;
-            sendLength = length;
-            tmrTimeOut.Change(50, System.Threading.Timeout.Infinite);
-            Send(buffer);
+            lock (sendLock)
+            {
+                sendAddress = address;
+                sendMark = mark;
+                sendCount = 0;
+                sendLength = length;
+                tmrTimeOut.Change(50, System.Threading.Timeout.Infinite);
+                Send(buffer);
+            }
         }
 
         private void TimeOutTick(object state)
@@ -137,7 +144,7 @@ namespace ObmeZo
             // thread ends the process.
             try
             {
-                SendTimeOut();
+                lock (sendLock) SendTimeOut();
                 if (sendMark != 0) tmrTimeOut.Change(50, System.Threading.Timeout.Infinite);
             }
             catch { }
@@ -199,7 +206,11 @@ namespace ObmeZo
                     }
                 }
                 this.altCard = new ArrayList();//清除原有的数据
-                this.InputManage();
+                // A handler that throws still clears the flag.
+                lock (sendLock)
+                {
+                    try { this.InputManage(); } finally { this.blnManageflag = false; }
+                }
             }
             }
 
@@ -234,10 +245,11 @@ namespace ObmeZo
                         if ((byte)altCardBuffer[0] != 10)
                         {
                             altCardBuffer.RemoveAt(0);
+                            continue;
                         }
                         else
                         {
-                            if ((byte)altCardBuffer.Count < 112)
+                            if (altCardBuffer.Count < 112)
                             {
                                 break;
                             }
@@ -245,6 +257,7 @@ namespace ObmeZo
                             if (address != 0X2020)
                             {
                                 altCardBuffer.RemoveRange(0, 1);
+                                continue;
                             }
                             else
                             {
@@ -269,22 +282,22 @@ namespace ObmeZo
                             break;
                         }
 
-                        if (sendMark == 0X3082 && (byte)altCardBuffer.Count < 27)
+                        if (sendMark == 0X3082 && altCardBuffer.Count < 27)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0701 && (byte)altCardBuffer.Count < 19)
+                        if (sendMark == 0X0701 && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0801 && (byte)altCardBuffer.Count < 19)
+                        if (sendMark == 0X0801 && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X2210 && (byte)altCardBuffer.Count < 51)
+                        if (sendMark == 0X2210 && altCardBuffer.Count < 51)
                         {
                             break;
                         }
@@ -298,12 +311,12 @@ namespace ObmeZo
                                 {
                                     //参数查询数据头
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 length = 27;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == false)
@@ -323,7 +336,7 @@ namespace ObmeZo
                                 {
                                     //错误信息回复数据头
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 // A length byte above 80 counts as a false header, and five bytes
                                 // are dropped. Otherwise the frame is 7 plus the length, for
@@ -331,13 +344,13 @@ namespace ObmeZo
                                 if ((byte)altCardBuffer[5] > 80)
                                 {
                                     altCardBuffer.RemoveRange(0, 5);
-                                    break;
+                                    continue;
                                 }
                                 length = 7 + (byte)altCardBuffer[5];
 
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 if (psv.Checksum(altCardBuffer, length) == false)
                                 {
@@ -364,7 +377,7 @@ namespace ObmeZo
                                 length = 7;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == false)
@@ -392,7 +405,7 @@ namespace ObmeZo
                                 length = 7 + sendLength;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == true)
@@ -457,8 +470,9 @@ namespace ObmeZo
                         }
                     }
                 }
-                // Any pass that does not break out ends here, which resets the pending command and
-                // empties both buffers.
+                // A pass that handled a reply or found a bad checksum ends here, which resets the
+                // pending command and empties both buffers; a pass that dropped a stray byte goes
+                // on, and one still short of a whole reply returns.
                 SendInit();
             }
             blnManageflag = false;

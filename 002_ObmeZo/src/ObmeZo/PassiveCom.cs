@@ -21,7 +21,7 @@ namespace ObmeZo
         /// </summary>
         public delegate void RfidReceivedEventHandler(String attribute, int  address, int cid, int rtn, int len, String data);
 
-        private RfidReceivedEventHandler rfidReceived = null;
+        private RfidReceivedEventHandler rfidReceived = delegate { };
 
         private Thread ThreadA;
 
@@ -71,6 +71,18 @@ namespace ObmeZo
         /// that window.
         /// </summary>
         private Boolean blnCanAddBuffflag = false;
+
+        /// <summary>
+        /// Held while the receive handler appends to altCard and while the worker copies and
+        /// replaces it, so no byte appended in between is lost.
+        /// </summary>
+        private object altCardLock = new object();
+
+        /// <summary>
+        /// Held while a command is recorded and sent, and while the worker parses or counts a
+        /// timeout, so a command sent meanwhile is recorded after that pass's SendInit.
+        /// </summary>
+        private object sendLock = new object();
         #region event
         public event RfidReceivedEventHandler RfidReceived
         {
@@ -112,16 +124,19 @@ namespace ObmeZo
         ///@param length:数据长度
         private void SendData(byte[] buffer,int address, int mark,int length)
         {
-            // These fields must be set before the write so that a fast reply is parsed against
-            // this command, not the previous one.
-            sendAddress = address;
-            sendMark = mark;
-            sendCount = 0;
-            sendLength = length;
-            // Dropping unread input first keeps stale bytes from an earlier reply from being
-            // matched to this command.
-            this.DiscardInBuffer();
-            this.Write(buffer, 0, buffer.Length);
+            lock (sendLock)
+            {
+                // These fields must be set before the write so that a fast reply is parsed against
+                // this command, not the previous one.
+                sendAddress = address;
+                sendMark = mark;
+                sendCount = 0;
+                sendLength = length;
+                // Dropping unread input first keeps stale bytes from an earlier reply from being
+                // matched to this command.
+                this.DiscardInBuffer();
+                this.Write(buffer, 0, buffer.Length);
+            }
         }
 
         private void SendTimeOut()
@@ -184,9 +199,12 @@ namespace ObmeZo
                 byte[] buffer = new byte[2048];
                 int bytes = Read(buffer, 0, buffer.Length);
 
-                for (int i = 0; i < bytes; i++)
+                lock (altCardLock)
                 {
-                    altCard.Add(buffer[i]);
+                    for (int i = 0; i < bytes; i++)
+                    {
+                        altCard.Add(buffer[i]);
+                    }
                 }
                 // Cleared in both paths so that a failed read never leaves the worker blocked.
                 blnCanAddBuffflag = false;
@@ -244,22 +262,29 @@ namespace ObmeZo
                     // appending.
                     if (altCard.Count >= 1 && blnManageflag == false && blnCanAddBuffflag ==false )
                     {
-                        //将检索值整理成有效值
-                        for (int i = 0; i < altCard.Count; i++)
+                        lock (altCardLock)
                         {
-                            if (altCard[i] != null)
+                            //将检索值整理成有效值
+                            for (int i = 0; i < altCard.Count; i++)
                             {
-                                altCardBuffer.Add((byte)altCard[i]);
+                                if (altCard[i] != null)
+                                {
+                                    altCardBuffer.Add((byte)altCard[i]);
+                                }
                             }
+                            altCard = new ArrayList();//清除原有的数据
                         }
-                        altCard = new ArrayList();//清除原有的数据
-                        InputManage();
+                        // A handler that throws, or an abort by IsActive, still clears the flag.
+                        lock (sendLock)
+                        {
+                            try { InputManage(); } finally { blnManageflag = false; }
+                        }
                     }
                     // This sleep sets both the polling rate and the timeout unit used by
                     // SendTimeOut.
                     System.Threading.Thread.Sleep(50);
 
-                    SendTimeOut();
+                    lock (sendLock) SendTimeOut();
 
                 }
                 catch
@@ -298,10 +323,11 @@ namespace ObmeZo
                         if ((byte)altCardBuffer[0] != 10)
                         {
                             altCardBuffer.RemoveAt(0);
+                            continue;
                         }
                         else
                         {
-                            if ((byte)altCardBuffer.Count < 112 )
+                            if (altCardBuffer.Count < 112 )
                             {
                                 break;
                             }
@@ -311,6 +337,7 @@ namespace ObmeZo
                                 // A header byte not followed by the expected address is dropped,
                                 // and the search goes on at the next byte.
                                 altCardBuffer.RemoveRange(0, 1);
+                                continue;
                             }
                             else
                             {
@@ -336,22 +363,22 @@ namespace ObmeZo
                             break;
                         }
 
-                        if (sendMark == 0X3082 && (byte)altCardBuffer.Count<27)
+                        if (sendMark == 0X3082 && altCardBuffer.Count<27)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0701 && (byte)altCardBuffer.Count < 19)
+                        if (sendMark == 0X0701 && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0801 && (byte)altCardBuffer.Count < 19)
+                        if (sendMark == 0X0801 && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X2210 && (byte)altCardBuffer.Count<51)
+                        if (sendMark == 0X2210 && altCardBuffer.Count<51)
                         {
                             break;
                         }
@@ -366,12 +393,12 @@ namespace ObmeZo
                                 {
                                     //参数查询数据头
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 length = 27;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == false)
@@ -394,14 +421,14 @@ namespace ObmeZo
                                 {
                                     //错误信息回复数据头
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 // A length byte above 80 is treated as a false header, and the
                                 // first five bytes are dropped.
                                 if ((byte)altCardBuffer[5] > 80)
                                 {
                                     altCardBuffer.RemoveRange(0, 5);
-                                    break;
+                                    continue;
                                 }
                                 // For example, a length byte of 44 gives 7 + 44 = 51 bytes: six
                                 // header bytes, the payload and a checksum.
@@ -409,7 +436,7 @@ namespace ObmeZo
 
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 if (psv.Checksum(altCardBuffer, length) == false)
                                 {
@@ -436,7 +463,7 @@ namespace ObmeZo
                                 length = 7;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == false)
@@ -465,7 +492,7 @@ namespace ObmeZo
                                 length = 7 + sendLength;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length) == true )
@@ -531,8 +558,10 @@ namespace ObmeZo
                         }
                     }
                 }
-                // Reached after any pass that does not break out. It clears sendMark and both
-                // buffers, so the loop ends with one reply handled per request.
+                // Reached after a pass that handled a reply or found a bad checksum; a pass that
+                // dropped a stray byte goes on, and one still short of a whole reply returns. It
+                // clears sendMark and both buffers, so the loop ends with one reply handled per
+                // request.
                 SendInit();
             }
             blnManageflag = false;

@@ -19,7 +19,7 @@ namespace ObmeZo
         /// code, length and space-separated hex data.
         /// </summary>
         public delegate void RfidReceivedEventHandler(string attribute, int address, int cid, int rtn, int len, string data);
-        private RfidReceivedEventHandler rfidReceived;
+        private RfidReceivedEventHandler rfidReceived = delegate { };
         public event RfidReceivedEventHandler RfidReceived
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -44,6 +44,9 @@ namespace ObmeZo
         private int sendMark = 0;
         private int sendLength = 0;
         private int sendCount = 0;
+        // Held while a command is recorded and sent and while the receive thread parses or counts
+        // a timeout, so a command sent meanwhile is recorded after that pass's SendInit.
+        private object sendLock = new object();
 
         /// <summary>
         /// The receive thread starts here, before any Connect, so it polls an unconnected socket
@@ -69,12 +72,15 @@ namespace ObmeZo
         /// </summary>
         private void SendData(byte[] buffer, int address, int mark, int length)
         {
-            sendAddress = address;
-            sendMark = mark;
-            sendCount = 0;
-            sendLength = length;
-            if (!Connected) return;
-            Send(buffer, buffer.Length, SocketFlags.None);
+            lock (sendLock)
+            {
+                sendAddress = address;
+                sendMark = mark;
+                sendCount = 0;
+                sendLength = length;
+                if (!Connected) return;
+                Send(buffer, buffer.Length, SocketFlags.None);
+            }
         }
 
         private void SendTimeOut()
@@ -166,9 +172,17 @@ namespace ObmeZo
                     // The 50 ms poll sets the upper bound on reply latency and the granularity of
                     // SendTimeOut ticks.
                     Thread.Sleep(50);
-                    SendTimeOut();
+                    lock (sendLock) SendTimeOut();
                 }
-                catch { }
+                catch (ObjectDisposedException)
+                {
+                    // The socket is closed: the thread ends and no longer holds it.
+                    return;
+                }
+                catch
+                {
+                    Thread.Sleep(50);
+                }
             }
         }
 
@@ -192,7 +206,11 @@ namespace ObmeZo
                     // Raw bytes move into altCardBuffer and altCard is replaced, so every byte is
                     // handed to the parser once.
                     altCard = new ArrayList();
-                    InputManage();
+                    // A handler that throws, or an abort by IsActive, still clears the flag.
+                    lock (sendLock)
+                    {
+                        try { InputManage(); } finally { blnManageflag = false; }
+                    }
                 }
             }
             catch { }
@@ -212,8 +230,8 @@ namespace ObmeZo
             string data = "";
 
             blnManageflag = true;
-            // Each pass either drops leading bytes, waits for more data by breaking out, or
-            // consumes a frame.
+            // Each pass either drops leading bytes and goes on, waits for more data by breaking out
+            // or returning, or consumes a frame.
             while (altCardBuffer.Count >= 6)
             {
                 if (sendMark > 0)
@@ -224,18 +242,20 @@ namespace ObmeZo
                         if ((byte)altCardBuffer[0] != Passive.INFO_SOI_RCV)
                         {
                             altCardBuffer.RemoveAt(0);
+                            continue;
                         }
                         else
                         {
                             // An information reply is 112 bytes; with fewer buffered, parsing
                             // waits for the next poll.
-                            if ((byte)altCardBuffer.Count < 112) break;
+                            if (altCardBuffer.Count < 112) break;
                             address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                             if (address != Passive.INFO_RTN)
                             {
                                 // Shifting by one byte at a time resynchronises on the next
                                 // INFO_SOI_RCV.
                                 altCardBuffer.RemoveRange(0, 1);
+                                continue;
                             }
                             else
                             {
@@ -256,13 +276,13 @@ namespace ObmeZo
                     else
                     {
                         // 获取标签信号
-                        if ((byte)altCardBuffer.Count < 7) break;
+                        if (altCardBuffer.Count < 7) break;
                         // Each reply type has its own minimum size before parsing is attempted,
                         // for example 7 + 12 = 19 for an identify reply.
-                        if ((sendMark == Passive.PARA_GET) && ((byte)altCardBuffer.Count < 27)) break;
-                        if ((sendMark == Passive.CARD_IDEN_6B) && ((byte)altCardBuffer.Count < 19)) break;
-                        if ((sendMark == Passive.CARD_IDEN_6C) && ((byte)altCardBuffer.Count < 19)) break;
-                        if ((sendMark == Passive.CNVT_GET) && ((byte)altCardBuffer.Count < 51)) break;
+                        if ((sendMark == Passive.PARA_GET) && (altCardBuffer.Count < 27)) break;
+                        if ((sendMark == Passive.CARD_IDEN_6B) && (altCardBuffer.Count < 19)) break;
+                        if ((sendMark == Passive.CARD_IDEN_6C) && (altCardBuffer.Count < 19)) break;
+                        if ((sendMark == Passive.CNVT_GET) && (altCardBuffer.Count < 51)) break;
                         switch (sendMark)
                         {
                             case Passive.PARA_GET:
@@ -271,12 +291,12 @@ namespace ObmeZo
                                 if ((byte)altCardBuffer[0] != 1)
                                 {
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 length = 27;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];       //address
                                 if (psv.Checksum(altCardBuffer, length))    // Checksum
@@ -295,21 +315,21 @@ namespace ObmeZo
                                 if ((byte)altCardBuffer[0] != Passive.RCV_SOI)
                                 {
                                     altCardBuffer.RemoveAt(0);
-                                    break;
+                                    continue;
                                 }
                                 // A declared length above 80 is taken as a false start, and five
                                 // bytes are dropped to move past it.
                                 if ((byte)altCardBuffer[5] > 80)
                                 {
                                     altCardBuffer.RemoveRange(0, 5);
-                                    break;
+                                    continue;
                                 }
                                 // The frame length comes from byte 5; for example a length of 10
                                 // gives a 17-byte frame.
                                 length = 7 + (byte)altCardBuffer[5];
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 if (psv.Checksum(altCardBuffer, length))    // Checksum
                                 {
@@ -336,7 +356,7 @@ namespace ObmeZo
                                 length = 7 + sendLength;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length))    // Checksum
@@ -375,7 +395,7 @@ namespace ObmeZo
                                 length = 7;
                                 if (altCardBuffer.Count < length)
                                 {
-                                    break;
+                                    return;
                                 }
                                 address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
                                 if (psv.Checksum(altCardBuffer, length))    // Checksum
@@ -420,8 +440,9 @@ namespace ObmeZo
                         }
                     }
                 }
-                // Runs after every pass, even one that only dropped a byte or found a bad
-                // checksum, so one pass always ends the pending command.
+                // Runs after a pass that handled a frame or found a bad checksum, so such a pass
+                // ends the pending command; a pass that dropped a byte goes on, and one still
+                // short of a whole reply returns.
                 SendInit();
             }
             blnManageflag = false;
