@@ -256,6 +256,7 @@ namespace PassiveRfid
                     colTime.HeaderText = "Last Time";
                     colCount.HeaderText = "Repeat Count";
                     // 卡片操作按钮
+                    lblReadType.Text = "Read Type:";
                     btnClear.Text = "Clear(&L)";
                     btnGetInfor.Text = "Get Info(&G)";
 
@@ -1301,6 +1302,8 @@ namespace PassiveRfid
         /// </summary>
         private void NetDisConnect()
         {
+            // A drop queued before the user disconnected starts no new attempt.
+            if (atnNetwork == null) return;
             intDisCount++;
             // This text is always in Chinese, even when the English interface is selected.
             tsslDisCount.Text = "断线 " + intDisCount + " 次";
@@ -1346,14 +1349,17 @@ namespace PassiveRfid
             try
             {
                 LoadNetwork(true);
-                // Both buttons stay disabled until NetConnected runs NetConnect. That prevents a
-                // second Connect while one attempt is still pending.
+                // Connect stays disabled until NetConnected runs NetConnect. That prevents a
+                // second Connect while one attempt is still pending; Disconnect stops attempts
+                // that keep failing.
                 btnNetConnect.Enabled = false;
-                btnNetDisConnect.Enabled = false;
+                btnNetDisConnect.Enabled = true;
                 atnNetwork.Connect(strNetIPAddr, intNetIPPort);
             }
             catch (Exception ex)
             {
+                btnNetConnect.Enabled = true;
+                btnNetDisConnect.Enabled = false;
                 MessageBox.Show(ex.ToString());
             }
         }

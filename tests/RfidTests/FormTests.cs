@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -89,6 +90,27 @@ namespace RfidTests
                 host.Click("btnNetDisConnect");
                 Assert.Equal("DisConnect", host.Text("tsslNetState"));
                 Assert.False(host.Read(() => host.Get<ToolStripMenuItem>("tsmiCard").Enabled));
+                Assert.True(host.Read(() => host.Get<Button>("btnNetConnect").Enabled));
+            }
+        }
+
+        [Fact]
+        public void ANetworkConnectThatFailsCanBeStoppedAndTriedAgain()
+        {
+            using (FormHost host = new FormHost(FormHost.Ini(1, 1, "COM1", 1)))
+            {
+                // Nothing listens on port 1, so each attempt fails and the next starts until
+                // Disconnect stops them.
+                host.Click("btnNetConnect");
+                Assert.True(host.WaitFor(() => host.Get<Button>("btnNetDisConnect").Enabled && host.Get<ToolStripStatusLabel>("tsslDisCount").Text.StartsWith("断线 ")));
+                host.Click("btnNetDisConnect");
+                string count = host.Text("tsslDisCount");
+                Thread.Sleep(500);
+                Assert.Equal(count, host.Text("tsslDisCount"));
+                Assert.True(host.Read(() => host.Get<Button>("btnNetConnect").Enabled));
+                // An address that is none fails at once and leaves Connect to try again.
+                host.Do(() => host.Get<TextBox>("txtNetIPAddr").Text = "no address");
+                host.Click("btnNetConnect");
                 Assert.True(host.Read(() => host.Get<Button>("btnNetConnect").Enabled));
             }
         }
