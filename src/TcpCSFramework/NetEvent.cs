@@ -17,6 +17,7 @@ namespace TcpCSFramework
     }
     /// <summary>
     /// Tcp通讯事件代理
+    /// Standard event signature of sender plus an argument object.
     /// </summary>
     public delegate void NetEvent(object sender, NetEventArgs e);
     #endregion
