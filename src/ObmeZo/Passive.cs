@@ -75,7 +75,7 @@ namespace ObmeZo
             // Expects an even number of hex digits once spaces are removed; a trailing odd digit
             // makes Substring throw.
             for (int i = 0; i < hexStr.Length; i += 2)
-                returnBytes[i / 2] = Convert.ToByte(hexStr.Substring(i, 2), CNVT_RTN);
+                returnBytes[i / 2] = Convert.ToByte(hexStr.Substring(i, 2), 16);
             return returnBytes;
         }
 
@@ -86,7 +86,7 @@ namespace ObmeZo
             {
                 // Each byte becomes two uppercase hex digits and a space, so the string ends with
                 // a trailing space.
-                hexString.Append(Convert.ToString(b, CNVT_RTN).PadLeft(2, '0').PadRight(3, ' '));
+                hexString.Append(Convert.ToString(b, 16).PadLeft(2, '0').PadRight(3, ' '));
             }
             return hexString.ToString().ToUpper();
         }
