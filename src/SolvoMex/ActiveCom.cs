@@ -220,9 +220,9 @@ namespace SolvoMex
             // A frame is 7 + n bytes, where n is byte 5: the 0xCC start byte, a 2-byte address,
             // cid, result, n, n data bytes from index 6, and a checksum. For example, n = 3 gives
             // 10 bytes, with data at 6 to 8 and the checksum at 9.
-            while (mngBuffer.Count >= 7)
+            while (mngBuffer.Count >= Active.LEN)
             {
-                if ((byte)mngBuffer[0] != 0xCC)
+                if ((byte)mngBuffer[0] != Active.RCV_SOI)
                 {
                     // Bytes before a 0xCC are discarded one at a time so that parsing can
                     // resynchronize after noise.
@@ -232,16 +232,16 @@ namespace SolvoMex
                 {
                     // When the frame is incomplete, parsing stops and the rest waits for more
                     // bytes on the next pass.
-                    if (mngBuffer.Count < 7 + (byte)mngBuffer[5])
+                    if (mngBuffer.Count < Active.LEN + (byte)mngBuffer[5])
                         break;
-                    byte[] buffer = new byte[7 + (byte)mngBuffer[5]];
+                    byte[] buffer = new byte[Active.LEN + (byte)mngBuffer[5]];
                     for (int i = 0; i < buffer.Length; i++)
                     {
                         buffer[i] = (byte)mngBuffer[i];
                     }
                     if (atv.Checksum(buffer, 0, buffer.Length - 1) == buffer[buffer.Length - 1])
                     {
-                        byte[] data = new byte[(int)buffer[5]];
+                        byte[] data = new byte[buffer[5]];
                         for (int i = 0; i < data.Length; i++)
                         {
                             data[i] = buffer[6 + i];
@@ -250,10 +250,10 @@ namespace SolvoMex
                         // between the check and the call.
                         RfidReceivedEventHandler handler = rfidReceivedHandler;
                         if (handler != null)
-                            handler(strAttribute, Convert.ToInt32(buffer[1] + buffer[2] * 256),
-                                         Convert.ToInt32(buffer[3]),
-                                         Convert.ToInt32(buffer[4]),
-                                         Convert.ToInt32(buffer[5]),
+                            handler(strAttribute, buffer[1] + buffer[2] * 256,
+                                         buffer[3],
+                                         buffer[4],
+                                         buffer[5],
                                          atv.ByteArrayToHexString(data));
                     }
                     // The frame is removed whether or not its checksum matched, so a bad frame is
@@ -270,177 +270,177 @@ namespace SolvoMex
         /// </summary>
         public int GetInformation()
         {
-            try { if (!SendData(atv.GetInformation(), 65535, 45090)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetInformation(), Active.PUB_ADDRESS, Active.INFOR_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 一个RFID
         /// </summary>
         public int GetCardNo(int address)
         {
-            try { if (!SendData(atv.GetCardNo(address), address, 0xB122)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetCardNo(address), address, Active.CARD_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 多个RFID
         /// </summary>
         public int GetMultCardNo(int address, int count)
         {
-            try { if (!SendData(atv.GetMultCardNo(address, count), address, 0xB222)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetMultCardNo(address, count), address, Active.CARD_MULT_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 写RFID
         /// </summary>
         public int SetCard(int address, byte[] card, byte[] para)
         {
-            try { if (!SendData(atv.SetCard(address, card, para), address, 0xB121)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetCard(address, card, para), address, Active.PARA_CARD_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         public int GetCard(int address)
         {
-            try { if (!SendData(atv.GetCard(address), address, 0xB422)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetCard(address), address, Active.PARA_CARD_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取参数
         /// </summary>
         public int GetParameters(int address)
         {
-            try { if (!SendData(atv.GetParameters(address), address, 0x8022)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetParameters(address), address, Active.PARA_BASIC_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置参数
         /// </summary>
         public int SetParameters(int address, byte[] para)
         {
-            try { if (!SendData(atv.SetParameters(address, para), address, 0x8021)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetParameters(address, para), address, Active.PARA_BASIC_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取扩展参数
         /// </summary>
         public int GetSenior(int address)
         {
-            try { if (!SendData(atv.GetSenior(address), address, 0xB522)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetSenior(address), address, Active.PARA_SENIOR_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置扩展参数
         /// </summary>
         public int SetSenior(int address, byte[] para)
         {
-            try { if (!SendData(atv.SetSenior(address, para), address, 0xB521)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetSenior(address, para), address, Active.PARA_SENIOR_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取Canbus值
         /// </summary>
         public int GetCanbus(int address)
         {
-            try { if (!SendData(atv.GetCanbus(address), address, 0xB822)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetCanbus(address), address, Active.PARA_CAN_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置Canbus值
         /// </summary>
         public int SetCanbus(int address, byte[] para)
         {
-            try { if (!SendData(atv.SetCanbus(address, para), address, 0xB821)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetCanbus(address, para), address, Active.PARA_CAN_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取TCPIP值
         /// </summary>
         public int GetTcpip(int address)
         {
-            try { if (!SendData(atv.GetTcpip(address), address, 0xB922)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetTcpip(address), address, Active.PARA_TCP_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置TCPIP值
         /// </summary>
         public int SetTcpip(int address, byte[] para)
         {
-            try { if (!SendData(atv.SetTcpip(address, para), address, 0xB921)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetTcpip(address, para), address, Active.PARA_TCP_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取SYRIS值
         /// </summary>
         public int GetSyris(int address)
         {
-            try { if (!SendData(atv.GetSyris(address), address, 0xBA22)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetSyris(address), address, Active.PARA_SYRIS_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置SYRIS值
         /// </summary>
         public int SetSyris(int address, byte[] para)
         {
-            try { if (!SendData(atv.SetSyris(address, para), address, 0xBA21)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetSyris(address, para), address, Active.PARA_SYRIS_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 查询地址
         /// </summary>
         public int GetAddress()
         {
-            try { if (!SendData(atv.GetAddress(), 65535, 0xB322)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetAddress(), Active.PUB_ADDRESS, Active.ADDR_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 修改设备地址
         /// </summary>
         public int SetAddress(int address, int para)
         {
-            try { if (!SendData(atv.SetAddress(address, para), address, 0x1022)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetAddress(address, para), address, Active.PARA_CNV_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 获取转换器值
         /// </summary>
         public int GetConverter()
         {
-            try { if (!SendData(atv.GetConverter(), 65535, 0x1022)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.GetConverter(), Active.PUB_ADDRESS, Active.PARA_CNV_GET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置转换器值
         /// </summary>
         public int SetConverter(byte[] para)
         {
-            try { if (!SendData(atv.SetConverter(para), 65535, 0x1021)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetConverter(para), Active.PUB_ADDRESS, Active.PARA_CNV_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         /// <summary>
         /// 设置报警器
         /// </summary>
         public int SetRemoteAlarm(int address, byte para)
         {
-            try { if (!SendData(atv.SetRemoteAlarm(address, para), address, 0xC021)) return 1; }
-            catch { return 1; }
-            return 0;
+            try { if (!SendData(atv.SetRemoteAlarm(address, para), address, Active.REMOTE_ALARM_SET)) return Active.FAIL; }
+            catch { return Active.FAIL; }
+            return Active.SUCCEED;
         }
         #endregion
     }

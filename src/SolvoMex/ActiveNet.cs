@@ -208,7 +208,7 @@ namespace SolvoMex
             // moves past it.
             if(atv.Checksum(buffer,0,buffer.Length-1)==buffer[buffer.Length-1])
             {
-               byte [] buffer1 = new byte[(int)buffer[5]];
+               byte [] buffer1 = new byte[buffer[5]];
                for(int i=0;i<buffer1.Length;i++)
                {
                   // The payload starts at index 6, which is LEN-1, right after the length byte.
@@ -217,7 +217,7 @@ namespace SolvoMex
                // Address is rebuilt low byte first; cid and rtn are the two command bytes, and
                // data is the payload as spaced hex. A subscriber that throws leaves the frame for
                // the next poll.
-               RfidReceived(strAttribute,Convert.ToInt32(buffer[1]+buffer[2]*256),Convert.ToInt32(buffer[3]),Convert.ToInt32(buffer[4]),Convert.ToInt32(buffer[5]),atv.ByteArrayToHexString(buffer1));
+               RfidReceived(strAttribute,buffer[1]+buffer[2]*256,buffer[3],buffer[4],buffer[5],atv.ByteArrayToHexString(buffer1));
             }
             // Removes the frame whether or not it passed the checksum.
             mngBuffer.RemoveRange(0,buffer.Length);
