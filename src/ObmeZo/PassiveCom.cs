@@ -160,7 +160,7 @@ namespace ObmeZo
             sendMark = 0;
             // 0xFFFF is the address used for broadcast-style converter commands. It is reported on
             // the next timeout only if a mark is set again.
-            sendAddress = 0XFFFF;
+            sendAddress = Passive.ADDR_PUB;
             // Both buffers are replaced, so any bytes still unparsed are discarded when a reply
             // completes or times out.
             altCard = new ArrayList();
@@ -318,9 +318,9 @@ namespace ObmeZo
                 {
                     // The information reply is a fixed 112-byte block starting with 10 and holding
                     // 0x2020 in bytes 1-2. It is passed on whole as hex without a checksum test.
-                    if (sendMark == 0X2080)
+                    if (sendMark == Passive.INFO_GET)
                     {
-                        if ((byte)altCardBuffer[0] != 10)
+                        if ((byte)altCardBuffer[0] != Passive.INFO_SOI_RCV)
                         {
                             altCardBuffer.RemoveAt(0);
                             continue;
@@ -332,7 +332,7 @@ namespace ObmeZo
                                 break;
                             }
                             address = (byte)altCardBuffer[2] * 256 + (byte)altCardBuffer[1];
-                            if (address != 0X2020)
+                            if (address != Passive.INFO_RTN)
                             {
                                 // A header byte not followed by the expected address is dropped,
                                 // and the search goes on at the next byte.
@@ -341,9 +341,9 @@ namespace ObmeZo
                             }
                             else
                             {
-                                cid = 0X2080;
+                                cid = Passive.INFO_GET;
                                 length = 0X70;
-                                rtn = 1;
+                                rtn = Passive.SUCCEED;
                                 byte[] buf = new byte[length];
                                 for (int i = 0; i <  buf.Length; i++)
                                 {
@@ -363,29 +363,29 @@ namespace ObmeZo
                             break;
                         }
 
-                        if (sendMark == 0X3082 && altCardBuffer.Count<27)
+                        if (sendMark == Passive.PARA_GET && altCardBuffer.Count<27)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0701 && altCardBuffer.Count < 19)
+                        if (sendMark == Passive.CARD_IDEN_6B && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X0801 && altCardBuffer.Count < 19)
+                        if (sendMark == Passive.CARD_IDEN_6C && altCardBuffer.Count < 19)
                         {
                             break;
                         }
 
-                        if (sendMark == 0X2210 && altCardBuffer.Count<51)
+                        if (sendMark == Passive.CNVT_GET && altCardBuffer.Count<51)
                         {
                             break;
                         }
 
                         switch (sendMark)
                         {
-                            case 0X3082://查询参数
+                            case Passive.PARA_GET://查询参数
                                 // The parameter reply begins with 1 rather than 204. It carries 21
                                 // payload bytes from offset 5, so 5 plus 21 plus the checksum
                                 // gives 27.
@@ -406,18 +406,18 @@ namespace ObmeZo
                                     break;
                                 }
                                 cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
-                                rtn = 1;
+                                rtn = Passive.SUCCEED;
                                 length = 21;
                                 data = psv.GetData(altCardBuffer, 5, 21);
                                 rfidReceived(strAttribute, address, cid, rtn, length, data);
                                 break;
 
-                            case 0X2110://设置转换器
-                            case 0X2210://查询转换器
+                            case Passive.CNVT_SET://设置转换器
+                            case Passive.CNVT_GET://查询转换器
                                 // Converter replies use a one-byte command at offset 3 and a
                                 // result at offset 4, and byte 5 holds the payload length. address
                                 // keeps whatever value it had before.
-                                if ((byte)altCardBuffer[0] != 204)
+                                if ((byte)altCardBuffer[0] != Passive.RCV_SOI)
                                 {
                                     //错误信息回复数据头
                                     altCardBuffer.RemoveAt(0);
@@ -448,14 +448,14 @@ namespace ObmeZo
                                 data = psv.GetData(altCardBuffer, 6, (byte)altCardBuffer[5]);
                                 rfidReceived(strAttribute, address, cid, rtn, length, data);
                                 break;
-                            case 0X0703://数据写入
-                            case 0X0803://数据写入
-                            case 0X2087://GPO 调节
-                            case 0X3081://参数写入
-                            case 0X708C://设置地址
+                            case Passive.CARD_SET_6B://数据写入
+                            case Passive.CARD_SET_6C://数据写入
+                            case Passive.GPO_SET://GPO 调节
+                            case Passive.PARA_SET://参数写入
+                            case Passive.ADDR_SET://设置地址
                                 // Write and set replies carry no payload. All bytes before the
                                 // first 204 are dropped, and the frame is 7 bytes long.
-                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != Passive.RCV_SOI)
                                 {
                                     //错误信息回复数据头
                                     altCardBuffer.RemoveAt(0);
@@ -477,11 +477,11 @@ namespace ObmeZo
                                 rfidReceived(strAttribute, address, cid, rtn, length, data);
                                 break;
 
-                            case 0X0701://唯一识别
-                            case 0X0702://数据读取
-                            case 0X0801://唯一识别
-                            case 0X0802://数据读取
-                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                            case Passive.CARD_IDEN_6B://唯一识别
+                            case Passive.CARD_GET_6B://数据读取
+                            case Passive.CARD_IDEN_6C://唯一识别
+                            case Passive.CARD_GET_6C://数据读取
+                                while (altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != Passive.RCV_SOI)
                                 {
                                     //错误信息回复数据头
                                     altCardBuffer.RemoveAt(0);
@@ -502,10 +502,10 @@ namespace ObmeZo
                                     // Result codes 0x0D and 0x01 both count as success and are
                                     // reported as 1. Any other code is reported as 0 with no
                                     // payload.
-                                    if (rtn == 0X0D || rtn == 0X01)
+                                    if (rtn == Passive.AUTOREAD || rtn == Passive.SUCCEED)
                                     {
                                         //成功
-                                        rtn = 0X01;
+                                        rtn = Passive.SUCCEED;
 
                                         length = sendLength;
 
@@ -515,7 +515,7 @@ namespace ObmeZo
                                     else
                                     {
                                         //失败
-                                        rtn = 0X00;
+                                        rtn = Passive.FAIL;
                                         length = 0;
                                         data = "";
                                         rfidReceived(strAttribute, address, cid, rtn, length, data);
@@ -531,7 +531,7 @@ namespace ObmeZo
                 else
                 {
                     //错误信息回复数据头
-                    while( altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != 204)
+                    while( altCardBuffer.Count > 0 && (byte)altCardBuffer[0] != Passive.RCV_SOI)
                     {
                         altCardBuffer.RemoveAt(0);
                     }
@@ -548,10 +548,10 @@ namespace ObmeZo
                     {
                         cid = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];
                         rtn = (byte)altCardBuffer[5];
-                        if ((cid == 0X0801 || cid == 0X0701) && (rtn == 0X0D || rtn == 0X01))
+                        if ((cid == Passive.CARD_IDEN_6C || cid == Passive.CARD_IDEN_6B) && (rtn == Passive.AUTOREAD || rtn == Passive.SUCCEED))
                         {
                             //成功
-                            rtn = 0X0D;
+                            rtn = Passive.AUTOREAD;
                             length = 12;
                             data = psv.GetData(altCardBuffer, 6, length);
                             rfidReceived(strAttribute, address, cid, rtn, length, data);
@@ -579,26 +579,26 @@ namespace ObmeZo
             {
                 // 0xBBAA stands in for the reader address, since the information reply is matched
                 // by its fixed 0x2020 field instead.
-                SendData(psv.GetInformation(), 0XBBAA, 0X2080, 0);
+                SendData(psv.GetInformation(), Passive.ADDR_INFO, Passive.INFO_GET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Identify6B(int address)
         {
             try
             {
-                SendData(psv.Identify6B(address), address, 0X0701, 12);
+                SendData(psv.Identify6B(address), address, Passive.CARD_IDEN_6B, 12);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Read6B(int address, int state, int length)
@@ -608,65 +608,65 @@ namespace ObmeZo
                 // The requested length is also the payload size expected in the reply. It must
                 // match what the reader returns, or the frame length and checksum position will be
                 // off.
-                SendData(psv.Read6B(address, state, length), address, 0X0702, length);
+                SendData(psv.Read6B(address, state, length), address, Passive.CARD_GET_6B, length);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Write6B(int address, int state,int length,byte[] data)
         {
             try
             {
-                SendData(psv.Write6B(address,state,length,data), address, 0X0703, 0);
+                SendData(psv.Write6B(address,state,length,data), address, Passive.CARD_SET_6B, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Identify6C(int address)
         {
             try
             {
-                SendData(psv.Identify6C(address), address, 0X0801, 12);
+                SendData(psv.Identify6C(address), address, Passive.CARD_IDEN_6C, 12);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Read6C(int address,int mem, int state, int length)
         {
             try
             {
-                SendData(psv.Read6C(address,mem, state, length), address, 0X0802, length);
+                SendData(psv.Read6C(address,mem, state, length), address, Passive.CARD_GET_6C, length);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Write6C(int address, int mem, int state, int length, byte[] data)
         {
             try
             {
-                SendData(psv.Write6C(address, mem,state, length, data), address, 0X0803, 0);
+                SendData(psv.Write6C(address, mem,state, length, data), address, Passive.CARD_SET_6C, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int GetParameters(int address)
@@ -675,13 +675,13 @@ namespace ObmeZo
             {
                 // 21 is stored only for reference. The parameter reply is parsed with a fixed size
                 // of 27.
-                SendData(psv.GetParameters(address), address, 0X3082, 21);
+                SendData(psv.GetParameters(address), address, Passive.PARA_GET, 21);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
 
         }
 
@@ -689,26 +689,26 @@ namespace ObmeZo
         {
             try
             {
-                SendData(psv.SetParameters(address, para), address, 0X3081, 0);
+                SendData(psv.SetParameters(address, para), address, Passive.PARA_SET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int SetAddress(int address, int paraAddr)
         {
             try
             {
-                SendData(psv.SetAddress(address, paraAddr), address, 0X708C, 0);
+                SendData(psv.SetAddress(address, paraAddr), address, Passive.ADDR_SET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
             
         }
         
@@ -716,13 +716,13 @@ namespace ObmeZo
         {
             try
             {
-                SendData(psv.SetGPO(address, position, action), address, 0X2087, 0);
+                SendData(psv.SetGPO(address, position, action), address, Passive.GPO_SET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int GetConverter()
@@ -730,26 +730,26 @@ namespace ObmeZo
             try
             {
                 // Converter commands take no reader address and are recorded under 0xFFFF.
-                SendData(psv.GetConverter(), 0XFFFF, 0X2210, 0);
+                SendData(psv.GetConverter(), Passive.ADDR_PUB, Passive.CNVT_GET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int  SetConverter(byte [] para)
         {
             try
             {
-                SendData(psv.SetConverter(para), 0XFFFF, 0X2110, 0);
+                SendData(psv.SetConverter(para), Passive.ADDR_PUB, Passive.CNVT_SET, 0);
             }
             catch
             {
-                return 0XCD;
+                return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         #endregion

@@ -105,7 +105,7 @@ namespace ObmeZo
         {
             sendCount = 0;
             sendMark = 0;
-            sendAddress = 0xFFFF;
+            sendAddress = Passive.ADDR_PUB;
             altCard = new ArrayList();
             // Both buffers are replaced, so any partial frame still buffered is dropped.
             altCardBuffer = new ArrayList();
@@ -236,8 +236,7 @@ namespace ObmeZo
             {
                 if (sendMark > 0)
                 {
-                    // The literal 8320 is 0x2080, the value of INFO_GET.
-                    if (sendMark == 8320)  // 读取参数
+                    if (sendMark == Passive.INFO_GET)  // 读取参数
                     {
                         if ((byte)altCardBuffer[0] != Passive.INFO_SOI_RCV)
                         {
@@ -261,7 +260,7 @@ namespace ObmeZo
                             {
                                 mark = Passive.INFO_GET;
                                 length = 112;
-                                rtn = 1;
+                                rtn = Passive.SUCCEED;
                                 byte[] strData = new byte[length];
                                 for (int j = 0; j < strData.Length; j++)
                                 {
@@ -302,7 +301,7 @@ namespace ObmeZo
                                 if (psv.Checksum(altCardBuffer, length))    // Checksum
                                 {
                                     mark = (byte)altCardBuffer[4] * 256 + (byte)altCardBuffer[3];      // Mark
-                                    rtn = 1;                            // Return
+                                    rtn = Passive.SUCCEED;              // Return
                                     // 27 minus 6 framing bytes leaves 21 data bytes, the length
                                     // that GetParameters registers.
                                     length -= 6;
@@ -460,11 +459,11 @@ namespace ObmeZo
             }
             catch
             {
-                // Send failures come back as SNDERROR; 1 only means the bytes were handed to the
-                // socket.
+                // Send failures come back as SNDERROR; SUCCEED only means the bytes were handed to
+                // the socket.
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Identify6B(int address)
@@ -478,7 +477,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Read6B(int address, int state, int length)
@@ -491,7 +490,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Write6B(int address, int state, int length, byte[] data)
@@ -504,7 +503,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Identify6C(int address)
@@ -517,7 +516,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Read6C(int address, int mem, int state, int length)
@@ -530,7 +529,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int Write6C(int address, int mem, int state, int length, byte[] data)
@@ -543,7 +542,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int GetParameters(int address)
@@ -557,7 +556,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int SetParameters(int address, byte[] para)
@@ -570,7 +569,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int SetAddress(int address, int paraAddr)
@@ -583,7 +582,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
 
         public int SetGPO(int address, int position, int action)
@@ -596,7 +595,7 @@ namespace ObmeZo
             {
                 return Passive.SNDERROR;
             }
-            return 1;
+            return Passive.SUCCEED;
         }
     }
 }
