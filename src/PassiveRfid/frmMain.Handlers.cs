@@ -17,11 +17,11 @@ namespace PassiveRfid
         private System.ComponentModel.IContainer components = null;
 
         // 设置文件
-        IniFile iniFile = new IniFile(System.Windows.Forms.Application.StartupPath + "\\UserSet.ini");
+        IniFile iniFile = new IniFile(System.Windows.Forms.Application.StartupPath + PATH);
 
         Conveter cvtConveter = new Conveter();          // 类型转换对象
-        int intLanguage = 0;                            // 0:Chinese,1:English
-        int intCommunication = 0;                       // 0:串口通讯,1:网络通讯
+        int intLanguage = LNG_CH;                       // 0:Chinese,1:English
+        int intCommunication = COMM_SERIAL;             // 0:串口通讯,1:网络通讯
         string strSerialPort = "COM1";                  // 当前串口号
         int intSerialBaud = 9600;                       // 当前波特率
         string strNetIPAddr = "192.168.10.100";         // 网络主机地址
@@ -30,14 +30,14 @@ namespace PassiveRfid
         bool blnSerialConnectflag = false;              // 串口连接标志
         bool blnNetworkConnectflag = false;             // 网络连接标志
         int intDisCount = 0;                            // 断线次数
-        int ConverterIsGetMark = 0;                     // 转换器参数接收标志
+        int ConverterIsGetMark = ConverterNON;          // 转换器参数接收标志
 
         bool blnActiveflag = false;                     // 进入主动发送
         bool blnPassiveflag = false;                    // 进入被动发送
         int intActiveCount = 0;                         // 主动发送标签个数
 
         string strReadVersion = "";                     // 读卡器版本号
-        int intReadAddress = 0xffff;                    // 当前读卡器地址
+        int intReadAddress = ADDR_PUB;                  // 当前读卡器地址
 
         bool blnSendflag = false;                       // 发送标志
         int intSendCount = 0;                           // 发送成功标签数
@@ -60,11 +60,11 @@ namespace PassiveRfid
         private void LoadDefault()
         {
             // 语言
-            intLanguage = iniFile.GetInt32(SYSTEM, LANGUAGE, 0);
+            intLanguage = iniFile.GetInt32(SYSTEM, LANGUAGE, LNG_CH);
             LoadLanguage(intLanguage);
 
             // 通讯方式
-            intCommunication = iniFile.GetInt32(SYSTEM, COMMUNICATION, 0);
+            intCommunication = iniFile.GetInt32(SYSTEM, COMMUNICATION, COMM_SERIAL);
             LoadCommunication(intCommunication);
 
             // 串口参数
@@ -115,13 +115,13 @@ namespace PassiveRfid
         {
             switch (language)
             {
-                case 1:     // English
+                case LNG_EN:     // English
 
                     tsmiLngChinese.Checked = false;
                     tsmiLngEnglish.Checked = true;
                     // Set here as well as by the caller, so a loaded value outside 0 and 1 is
                     // saved back as 0 through the default branch.
-                    intLanguage = 1;
+                    intLanguage = LNG_EN;
                     this.Text = "915Mz Passive Rfid Demo - " + String.Format("Version {0}", System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
 
                     // System
@@ -265,12 +265,12 @@ namespace PassiveRfid
                     lblVersion.Text = "Reader Version:";                // 软件版本
                     lblAddress.Text = "Reader Address:";                // 通讯地址
                     break;
-                case 0:     // Chinese
+                case LNG_CH:     // Chinese
                 default:
 
                     tsmiLngEnglish.Checked = false;
                     tsmiLngChinese.Checked = true;
-                    intLanguage = 0;
+                    intLanguage = LNG_CH;
                     this.Text = "915Mz 无源读卡器演示程序 - " + String.Format("版本 {0}", System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
 
                     // System
@@ -425,7 +425,7 @@ namespace PassiveRfid
             // rebuilt and the work mode selection is not reset.
             if (tsmiLngChinese.Checked == false)
             {
-                LoadLanguage(0);
+                LoadLanguage(LNG_CH);
             }
         }
 
@@ -433,7 +433,7 @@ namespace PassiveRfid
         {
             if (tsmiLngEnglish.Checked == false)
             {
-                LoadLanguage(1);
+                LoadLanguage(LNG_EN);
             }
         }
 
@@ -450,21 +450,21 @@ namespace PassiveRfid
 
             switch (communication)
             {
-                case 1:     // 网络
+                case COMM_NETWORK:     // 网络
 
                     tsmiComNetwork.Checked = true;
                     pnlNetWork.Visible = true;
                     // The stored value is set from the branch taken, so any unknown saved value
                     // falls back to 0, serial.
-                    intCommunication = 1;
+                    intCommunication = COMM_NETWORK;
                     break;
 
-                case 0:     // 串口
+                case COMM_SERIAL:     // 串口
                 default:
 
                     tsmiComSerial.Checked = true;
                     pnlSerial.Visible = true;
-                    intCommunication = 0;
+                    intCommunication = COMM_SERIAL;
                     break;
             }
         }
@@ -475,7 +475,7 @@ namespace PassiveRfid
             // disabled, so switching is only possible while disconnected.
             if (tsmiComSerial.Checked == false)
             {
-                LoadCommunication(0);
+                LoadCommunication(COMM_SERIAL);
             }
         }
 
@@ -483,7 +483,7 @@ namespace PassiveRfid
         {
             if (tsmiComNetwork.Checked == false)
             {
-                LoadCommunication(1);
+                LoadCommunication(COMM_NETWORK);
             }
         }
 
@@ -535,7 +535,7 @@ namespace PassiveRfid
             lblInformation.Text = "";
 
             // 转换器参数接收方式初始化
-            ConverterIsGetMark = 0;
+            ConverterIsGetMark = ConverterNON;
             tmrConverter.Enabled = false;
             pnlCvntButton.Enabled = true;
 
@@ -692,7 +692,7 @@ namespace PassiveRfid
                 tsmiInfor.Enabled = true;
                 tsmiInforReader.Visible = true;
                 tsslPortState.ForeColor = Color.Green;
-                if (intLanguage == 1)
+                if (intLanguage == LNG_EN)
                 {
                     tsslPortTitle.Text = "Serial:";
                     tsslPortState.Text = "Open";
@@ -706,7 +706,7 @@ namespace PassiveRfid
             else
             {
                 tsslPortState.ForeColor = Color.Red;
-                if (intLanguage == 1)
+                if (intLanguage == LNG_EN)
                 {
                     tsslPortTitle.Text = "Serial:";
                     tsslPortState.Text = "Close";
@@ -728,7 +728,7 @@ namespace PassiveRfid
                 tsmiInfor.Enabled = true;
                 tsmiInforReader.Visible = true;
                 tsslNetState.ForeColor = Color.Green;
-                if (intLanguage == 1)
+                if (intLanguage == LNG_EN)
                 {
                     tsslNetTitle.Text = "Network:";
                     tsslNetState.Text = "Connect";
@@ -742,7 +742,7 @@ namespace PassiveRfid
             else
             {
                 tsslNetState.ForeColor = Color.Red;
-                if (intLanguage == 1)
+                if (intLanguage == LNG_EN)
                 {
                     tsslNetTitle.Text = "Network:";
                     tsslNetState.Text = "DisConnect";
@@ -792,13 +792,13 @@ namespace PassiveRfid
             {
                 switch (cid)
                 {
-                    case 1793:      // 读卡数据
-                    case 2049:
+                    case CARD_IDEN_6B:      // 读卡数据
+                    case CARD_IDEN_6C:
                         {
                             // Tag data is shown only for return codes 1 and 13, and only while
                             // active or passive sending is on. In any other state, tag reports are
                             // ignored.
-                            if ((rtn == 1) || (rtn == 13))
+                            if ((rtn == Passive.SUCCEED) || (rtn == Passive.AUTOREAD))
                             {
                                 if ((blnActiveflag == true) || (blnPassiveflag == true))
                                 {
@@ -807,14 +807,14 @@ namespace PassiveRfid
                             }
                             break;
                         }
-                    case 8320:      // 读卡器信息
+                    case INFO_GET:      // 读卡器信息
                         {
                             // Reader information arrives as a hex string. It is turned into bytes
                             // and read as ASCII, so "4142" becomes "AB". Empty data is treated as
                             // a failed connect.
                             if (data.Length > 0)
                             {
-                                byte[] bys = new Conveter().HexStringToByteArray(data);
+                                byte[] bys = cvtConveter.HexStringToByteArray(data);
                                 string infor = System.Text.Encoding.ASCII.GetString(bys, 0, bys.Length);
                                 ShowInformation(infor);
                                 MessageBox.Show("Reader Connect success!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -825,9 +825,9 @@ namespace PassiveRfid
                             }
                             break;
                         }
-                    case 12418:     // 获取参数
+                    case PARA_GET:     // 获取参数
                         {
-                            if (rtn == 1)
+                            if (rtn == Passive.SUCCEED)
                             {
                                 ShowPara(data);
                                 MessageBox.Show("Get Parameters success!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -838,9 +838,9 @@ namespace PassiveRfid
                             }
                             break;
                         }
-                    case 12417:     // 设置参数
+                    case PARA_SET:     // 设置参数
                         {
-                            if (rtn == 1)
+                            if (rtn == Passive.SUCCEED)
                             {
                                 MessageBox.Show("Set Parameters success!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
@@ -850,9 +850,9 @@ namespace PassiveRfid
                             }
                             break;
                         }
-                    case 28812:     // 设置地址
+                    case ADDR_SET:     // 设置地址
                         {
-                            if (rtn == 1)
+                            if (rtn == Passive.SUCCEED)
                             {
                                 // On success, the address shown is the one typed into txtSetAddr,
                                 // not a value read back from the reader. A non-numeric entry
@@ -866,7 +866,7 @@ namespace PassiveRfid
                             }
                             break;
                         }
-                    case 16:        // 转换器参数
+                    case CNVT_RTN:        // 转换器参数
                         {
                             // For converter replies, a nonzero length means a get-parameters reply
                             // carrying data. A zero length means a set reply, where rtn 0 means
@@ -880,7 +880,7 @@ namespace PassiveRfid
                                     // Clearing the receive flag, stopping tmrConverter and
                                     // enabling the converter buttons ends a pending converter
                                     // request. The same reset happens in ChangeDispPage.
-                                    ConverterIsGetMark = 0;
+                                    ConverterIsGetMark = ConverterNON;
                                     tmrConverter.Enabled = false;
                                     pnlCvntButton.Enabled = true;
                                     MessageBox.Show("Get Parameters success!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -895,7 +895,7 @@ namespace PassiveRfid
                                 if (rtn == 0)
                                 {
                                     lblInformation.Text = "";
-                                    ConverterIsGetMark = 0;
+                                    ConverterIsGetMark = ConverterNON;
                                     tmrConverter.Enabled = false;
                                     pnlCvntButton.Enabled = true;
                                     MessageBox.Show("Set Parameters success!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -928,7 +928,7 @@ namespace PassiveRfid
         {
             blnActiveflag = active;
             blnPassiveflag = passive;
-            if (intLanguage == 1)
+            if (intLanguage == LNG_EN)
             {
                 btnActive.Text = active ? "Stop Active(&A)" : "Active(&A)";
                 btnPassive.Text = passive ? "Stop Passive(&P)" : "Passive(&P)";
@@ -1309,7 +1309,7 @@ namespace PassiveRfid
             tsslDisCount.Text = "断线 " + intDisCount + " 次";
             tsslNetState.ForeColor = Color.Red;
 
-            if (intLanguage == 1)
+            if (intLanguage == LNG_EN)
             {
                 tsslNetState.Text = "DisConnect";
             }
@@ -1583,7 +1583,7 @@ namespace PassiveRfid
         {
             ConverterIsGetMark = mark;
             pnlCvntButton.Enabled = false;
-            if (intLanguage == 1)
+            if (intLanguage == LNG_EN)
             {
                 lblInformation.Text = "Waiting for the converter, please power it on...";
             }
