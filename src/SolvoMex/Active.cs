@@ -53,9 +53,6 @@ namespace SolvoMex
 		/// wire.
 		/// </summary>
 		public const int SUCCEED		= 0;
-		/// <summary>
-		/// Doubles as the second command byte of every set frame.
-		/// </summary>
 		public const int AUTOCARD		= 0x21;
 		public const int FAIL			= 1;
 		//--------------------------------------------------
@@ -214,7 +211,7 @@ namespace SolvoMex
 			buffer[count++] = (byte)(address%256);
 			buffer[count++] = (byte)(address/256);
 			buffer[count++] = 0xB1;
-			buffer[count++] = AUTOCARD;
+			buffer[count++] = 0x21;
 			buffer[count++] = (byte)(card.Length+para.Length+1);
 			// Lets the receiver tell where the card bytes end and the para bytes begin.
 			buffer[count++] = (byte)card.Length;
@@ -277,7 +274,7 @@ namespace SolvoMex
          buffer[count++] = (byte)(address%256);
          buffer[count++] = (byte)(address/256);
          buffer[count++] = 0x80;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = (byte)para.Length;
          for(int i=0;i<para.Length;i++)
          {
@@ -316,7 +313,7 @@ namespace SolvoMex
 		  buffer[count++] = (byte)(address%256);
 		  buffer[count++] = (byte)(address/256);
 		  buffer[count++] = 0xB5;
-		  buffer[count++] = AUTOCARD;
+		  buffer[count++] = 0x21;
 		  buffer[count++] = (byte)para.Length;
 		  for(int i=0;i<para.Length;i++)
 		  {
@@ -355,7 +352,7 @@ namespace SolvoMex
          buffer[count++] = (byte)(address%256);
          buffer[count++] = (byte)(address/256);
          buffer[count++] = 0xB8;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = (byte)para.Length;
          for(int i=0;i<para.Length;i++)
          {
@@ -394,7 +391,7 @@ namespace SolvoMex
          buffer[count++] = (byte)(address%256);
          buffer[count++] = (byte)(address/256);
          buffer[count++] = 0xB9;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = (byte)para.Length;
          for(int i=0;i<para.Length;i++)
          {
@@ -433,7 +430,7 @@ namespace SolvoMex
          buffer[count++] = (byte)(address%256);
          buffer[count++] = (byte)(address/256);
          buffer[count++] = 0xBA;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = (byte)para.Length;
          for(int i=0;i<para.Length;i++)
          {
@@ -472,7 +469,7 @@ namespace SolvoMex
          buffer[count++] = (byte)(address%256);
          buffer[count++] = (byte)(address/256);
          buffer[count++] = 0xB3;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = 0x02;
          buffer[count++] = (byte)(para%256);
          buffer[count++] = (byte)(para/256);
@@ -509,7 +506,7 @@ namespace SolvoMex
          buffer[count++] = 0xFF;
          buffer[count++] = 0xFF;
          buffer[count++] = 0x10;
-         buffer[count++] = AUTOCARD;
+         buffer[count++] = 0x21;
          buffer[count++] = (byte)para.Length;
          for(int i=0;i<para.Length;i++)
          {
@@ -531,7 +528,7 @@ namespace SolvoMex
             buffer[index++] = (byte)(address % 256);
             buffer[index++] = (byte)(address / 256);
             buffer[index++] = 0xC0;
-            buffer[index++] = AUTOCARD;
+            buffer[index++] = 0x21;
             buffer[index++] = 0x01;
             buffer[index++] = para;
             buffer[index++] = (byte)Checksum(buffer, 0, index);
